@@ -21,12 +21,9 @@ internal sealed class SquadScanner : GameContext
         ExcludedProcesses = new List<string>();
     }
 
-    public bool IsPaused
+    public override bool IsPaused()
     {
-        get
-        {
-            return false;
-        }
+        return false;
     }
 
     public bool IsActive
@@ -53,20 +50,19 @@ internal sealed class SquadScanner : GameContext
         }
     }
 
-    public ScanMode ScanMode
+    public override List<string> GetVersionNames()
     {
-        get
-        {
-            return ScanMode.Phoenix;
-        }
+        return ExcludedProcesses;
     }
 
-    public string ModuleName
+    public override ScanMode GetPriority()
     {
-        get
-        {
-            return StringResolver.ResolveString(982716268);
-        }
+        return ScanMode.Phoenix;
+    }
+
+    public override string GetDisplayName()
+    {
+        return StringResolver.ResolveString(982716268);
     }
 
     public string GetDescription()
@@ -82,12 +78,9 @@ internal sealed class SquadScanner : GameContext
         }
     }
 
-    public MessageProcessor Offsets
+    public override MessageProcessor GetProcessor()
     {
-        get
-        {
-            return offsets;
-        }
+        return offsets;
     }
 
     private void SetOffsets(MessageProcessor value)
@@ -100,7 +93,7 @@ internal sealed class SquadScanner : GameContext
     /// process. InvariantCulture comparison is case-sensitive, so the version text must match
     /// exactly.
     /// </summary>
-    public bool IsCompatible(ZalsaTia.ProcessFunctions.GameProcess process, ValidationMode targetMemory)
+    public override bool MatchVersion(ZalsaTia.ProcessFunctions.GameProcess process, ValidationMode targetMemory)
     {
         if (targetMemory == ValidationMode.CoreRuntime && !process.VersionDescription.Equals(StringResolver.ResolveString(982716288), StringComparison.InvariantCulture))
         {
@@ -114,7 +107,7 @@ internal sealed class SquadScanner : GameContext
     /// Reads the in-game date at base address plus LinkSlot12.RelativeOffset. Both bounds are
     /// exclusive, so years 2009 to 2199 pass. For example, 2008 fails and 2199 passes.
     /// </summary>
-    public bool IsDateValid()
+    public override bool HasValidBuildDate()
     {
         DateTime result = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + Offsets.LinkSlot12.RelativeOffset);
         if (result.Year <= 2008 || result.Year >= 2200)
@@ -129,7 +122,7 @@ internal sealed class SquadScanner : GameContext
     /// Reads the count stored at base address plus SeventhCounter. Only a positive value counts as
     /// loaded, so zero or a negative value means nothing is loaded.
     /// </summary>
-    public bool IsLoaded()
+    public override bool HasLoadedPlayers()
     {
         int profileCount = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + Offsets.SeventhCounter);
         return profileCount > 0;
@@ -145,7 +138,7 @@ internal sealed class SquadScanner : GameContext
         {
             // This calls the override defined below, which leaves Linked as the only allowed count
             // filter.
-            HardcodeGeneratedAddresses();
+            Reset();
             StandingOffsets.BaseAddressA = 31851812;
             StandingOffsets.BaseAddressB = 42523764;
             FifthCounter = -1;
@@ -269,10 +262,10 @@ internal sealed class SquadScanner : GameContext
         /// <summary>
         /// The list is cleared first, so repeated calls never add Linked twice.
         /// </summary>
-        internal override void HardcodeGeneratedAddresses()
+        internal override void Reset()
         {
-            AllowedCounts.Clear();
-            AllowedCounts.Add(FilterKind.Linked);
+            pendingItems.Clear();
+            pendingItems.Add(FilterKind.Linked);
         }
 
         internal override bool HasPending()

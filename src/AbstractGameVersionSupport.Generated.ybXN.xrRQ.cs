@@ -61,7 +61,7 @@ internal sealed class MethodReference : TypedValue
     /// <summary>
     /// The clone shares the same MethodBase instance rather than a copy.
     /// </summary>
-    public override TypedValue CloneSelf()
+    public override TypedValue Clone()
     {
         MethodReference result = new MethodReference();
         result.SetMethod(baseValue);

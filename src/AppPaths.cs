@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using ZalsaTia.Settings;
-using ZalsaTia.Utils;
 using MonoMac.Foundation;
 using FMRTE_MacOS;
 

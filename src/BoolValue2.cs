@@ -85,7 +85,7 @@ internal sealed class BoolValue2 : TypedValue
     /// <summary>
     /// Copies the flag and the declared type, like the other wrappers.
     /// </summary>
-    public override TypedValue __n315edb9a6d205dbef2b70dc0()
+    public override TypedValue Clone()
     {
         BoolValue2 copy = new BoolValue2();
         copy.SetBoolValue(this.value);

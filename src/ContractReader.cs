@@ -2,8 +2,6 @@ using System;
 using ZalsaTia.Converters;
 using ZalsaTia.GameObjects;
 using FMRTE_Core.Managers;
-using ZalsaTia.Managers;
-using ZalsaTia.GameObjects.Collections;
 /// <summary>
 /// Reads and writes a 16-bit team value that the game stores scrambled at team.MemoryAddress +
 /// MemoryOffsets2.ClubOffset. The scramble steps differ per edition, and only editions 0, 1 and 3

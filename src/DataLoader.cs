@@ -20,6 +20,9 @@ sealed class DataLoader : IProgressOperation
     public static List<Stadium> Stadiums;
     public static List<Staff> Staff;
     public static List<Staff> Gamers;
+    public static List<Staff> HumanManagers { get { return Gamers; } }
+    public static List<Staff> HumanPlayers { get { return Gamers; } }
+    public static List<Staff> binViewerBufferStaffs = new List<Staff>();
     public static List<PlayerStaff> PlayerStaffs;
     public static List<TransferInfo> Transfers;
     public static List<TransferDate> TransferDates;
@@ -688,7 +691,7 @@ sealed class DataLoader : IProgressOperation
                 }
             }
         }
-        playerList = playerList.Distinct(new BaseObjectComparer()).ToList();
+        playerList = playerList.Distinct<Player>(new BaseObjectComparer()).ToList();
         Players = playerList;
     }
     public void Execute(GameContext parseData)
@@ -941,7 +944,7 @@ sealed class DataLoader : IProgressOperation
                     }
                 }
                 Teams.AddRange(tempTeams);
-                Teams = Teams.Distinct(new BaseObjectComparer()).ToList();
+                Teams = Teams.Distinct<Team>(new BaseObjectComparer()).ToList();
             }
             getLeagues = true;
             if (Leagues == null || Leagues.Count <= 1 && Teams != null)
@@ -960,7 +963,7 @@ sealed class DataLoader : IProgressOperation
                         leagues.AddRange(compLeagues);
                     }
                 }
-                leagues = leagues.Distinct(new BaseObjectComparer()).ToList();
+                leagues = leagues.Distinct<League>(new BaseObjectComparer()).ToList();
                 leagues.RemoveAll(league => { return string.IsNullOrEmpty(league.Name); });
                 Leagues = leagues;
                 if (AppPaths.Settings.DebugMode)
@@ -973,13 +976,13 @@ sealed class DataLoader : IProgressOperation
                     foreach (League league in Leagues)
                     {
                         Nation nation = league.Nation;
-                        List<object> standings = league.Standings();
+                        List<object> standings = league.Standings(null);
                         if (nation.MemoryAddress > 0 && standings != null)
                         {
                             compNations.Add(nation);
                         }
                     }
-                    compNations = compNations.Distinct(new BaseObjectComparer()).ToList();
+                    compNations = compNations.Distinct<Nation>(new BaseObjectComparer()).ToList();
                 }
 
                 if (getLeagues && Staff != null && Staff.Count > 0)
@@ -1043,13 +1046,13 @@ sealed class DataLoader : IProgressOperation
             {
                 debugLog.AppendLine(StringResolver.ResolveString(982739484));
             }
-            Players = Players.Distinct(new BaseObjectComparer()).ToList();
-            PlayerStaffs = PlayerStaffs.Distinct(new BaseObjectComparer()).ToList();
-            Staff = Staff.Distinct(new BaseObjectComparer()).ToList();
-            Agents = Agents.Distinct(new BaseObjectComparer()).ToList();
-            Clubs = Clubs.Distinct(new BaseObjectComparer()).ToList();
-            Teams = Teams.Distinct(new BaseObjectComparer()).ToList();
-            Gamers = Gamers.Distinct(new BaseObjectComparer()).ToList();
+            Players = Players.Distinct<Player>(new BaseObjectComparer()).ToList();
+            PlayerStaffs = PlayerStaffs.Distinct<PlayerStaff>(new BaseObjectComparer()).ToList();
+            Staff = Staff.Distinct<Staff>(new BaseObjectComparer()).ToList();
+            Agents = Agents.Distinct<Agent>(new BaseObjectComparer()).ToList();
+            Clubs = Clubs.Distinct<Club>(new BaseObjectComparer()).ToList();
+            Teams = Teams.Distinct<Team>(new BaseObjectComparer()).ToList();
+            Gamers = Gamers.Distinct<Staff>(new BaseObjectComparer()).ToList();
 
             if (AppPaths.Settings.DebugMode)
             {
@@ -1435,7 +1438,7 @@ sealed class DataLoader : IProgressOperation
                     Continents.Add(con);
                 }
             }
-            Continents = Continents.Distinct(new BaseObjectComparer()).ToList();
+            Continents = Continents.Distinct<Continent>(new BaseObjectComparer()).ToList();
             Continents.RemoveAll(continent => { return string.IsNullOrEmpty(continent.Name); });
         }
     }
@@ -1474,7 +1477,7 @@ sealed class DataLoader : IProgressOperation
                     }
                 }
 
-                Nations = Nations.Distinct(new BaseObjectComparer()).ToList();
+                Nations = Nations.Distinct<Nation>(new BaseObjectComparer()).ToList();
                 Nations.RemoveAll(nation => { return string.IsNullOrEmpty(nation.Name); });
                 BuildContinents();
             }
@@ -1539,7 +1542,7 @@ sealed class DataLoader : IProgressOperation
                     Teams.AddRange(clubTeams);
                 }
             }
-            Teams = Teams.Distinct(new BaseObjectComparer()).ToList();
+            Teams = Teams.Distinct<Team>(new BaseObjectComparer()).ToList();
         }
     }
     private void ResetLists()
@@ -1622,7 +1625,7 @@ sealed class DataLoader : IProgressOperation
                         }
                     }
                 }
-                Agreements = Agreements.Distinct(new BaseObjectComparer()).ToList();
+                Agreements = Agreements.Distinct<Agreement>(new BaseObjectComparer()).ToList();
                 Agreements.RemoveAll(agreement => { return string.IsNullOrEmpty(agreement.Name); });
             }
             if (context.GetProcessor().LinkSlot22.Address == 0)

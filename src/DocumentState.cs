@@ -1,6 +1,4 @@
-using ZalsaTia.Utils;
 using System.Xml.Serialization;
-using ZalsaTia.Loaders;
 
 /// <summary>
 /// Plain state holder for an open document. Arrays are kept by reference, so later changes by the

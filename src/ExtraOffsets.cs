@@ -29,6 +29,7 @@ internal sealed class ExtraOffsets
 	internal static short scoutingOffset = -1;
 	internal static short potentialOffset = -1;
 	internal static short heightOffset = -1;
+	internal static short buildDateOffset = -1;
 	internal static byte sponsorOffset = 0x68;
 	internal static byte kitOffset = 0x6c;
 	internal static byte stadiumOffset = 0x70;
@@ -70,6 +71,7 @@ internal sealed class ExtraOffsets
 		flagOffset = 0xb3;
 		moraleOffset = 180;
 		potentialOffset = 0xbc;
+		buildDateOffset = 0xc0;
 		heightOffset = 0xc4;
 		injuryOffset = 0xc9;
 		suspensionOffset = 0xce;

@@ -3,7 +3,7 @@
 /// </summary>
 internal sealed class FieldRecord
 {
-    private LicenseStatus owner = null;
+    private LicenseStatus owner = 0;
     private string label;
     private string note = string.Empty;
     private bool visible = false;

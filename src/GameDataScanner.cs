@@ -12,7 +12,7 @@ internal sealed class GameDataScanner : GameContext
 		{
             // Some setups below run twice. Keep the order, since it decides which call runs last
             // for each table.
-            ResetFilters();
+            Reset();
             StandingOffsets.BaseAddressA = 31851812;
             StandingOffsets.BaseAddressB = 42523764;
             FifthCounter = -1;
@@ -158,11 +158,11 @@ internal sealed class GameDataScanner : GameContext
             OffsetTable2.PrimaryVersion = ScanMode3.Extended;
         }
 
-        internal override void ResetFilters()
+        internal override void Reset()
         {
             // Clearing first keeps Pattern as the only filter, however often this runs.
-            box.Clear();
-            box.Add(FilterKind.Pattern);
+            pendingItems.Clear();
+            pendingItems.Add(FilterKind.Pattern);
         }
 
         internal override bool HasPending()
@@ -249,9 +249,9 @@ internal sealed class GameDataScanner : GameContext
         set { versionFilters = value; }
     }
 
-    public bool IsPaused
+    public override bool IsPaused()
     {
-        get { return false; }
+        return false;
     }
 
     public bool IsVersionLocked
@@ -260,14 +260,19 @@ internal sealed class GameDataScanner : GameContext
         set { isVersionLocked = value; }
     }
 
-    public ScanMode Phase
+    public override List<string> GetVersionNames()
     {
-        get { return ScanMode.Passive; }
+        return VersionFilters;
     }
 
-    public string CleanedVersion
+    public override ScanMode GetPriority()
     {
-        get { return cleanedVersion; }
+        return ScanMode.Passive;
+    }
+
+    public override string GetDisplayName()
+    {
+        return cleanedVersion;
     }
 
     public void SetCleanedVersion(string a)
@@ -285,9 +290,9 @@ internal sealed class GameDataScanner : GameContext
         get { return false; }
     }
 
-    public MessageProcessor Session
+    public override MessageProcessor GetProcessor()
     {
-        get { return session; }
+        return session;
     }
 
     private void SetSession(MessageProcessor a)
@@ -295,7 +300,7 @@ internal sealed class GameDataScanner : GameContext
         session = a;
     }
 
-    public bool TryMatchVersion(ZalsaTia.ProcessFunctions.GameProcess a, ValidationMode b)
+    public override bool MatchVersion(ZalsaTia.ProcessFunctions.GameProcess a, ValidationMode b)
     {
         // Only strict mode compares the version text. Any other mode accepts the process as it is.
         if (b == ValidationMode.Strict)
@@ -322,9 +327,9 @@ internal sealed class GameDataScanner : GameContext
         return true;
     }
 
-    public bool IsSaveDateValid()
+    public override bool HasValidBuildDate()
     {
-        System.DateTime saveDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + Session.LinkSlot12.RelativeOffset);
+        System.DateTime saveDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().LinkSlot12.RelativeOffset);
 
         // Years 2009 to 2199 pass. A date outside that range is taken to mean no save is loaded.
         if (saveDate.Year <= 2008 || saveDate.Year >= 2200)
@@ -335,9 +340,9 @@ internal sealed class GameDataScanner : GameContext
         return true;
     }
 
-    public bool HasLoadedData()
+    public override bool HasLoadedPlayers()
     {
-        int count = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + Session.SeventhCounter);
+        int count = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().SeventhCounter);
         // A count of zero or below means nothing is loaded.
         if (count > 0)
         {

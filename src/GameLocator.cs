@@ -38,6 +38,21 @@ internal sealed class GameLocator
         return this.loadStatus;
     }
     /// <summary>
+    /// An attach that ends with a handler, matched or generator, is a successful load.
+    /// </summary>
+    public GameLoadResult GetLoadResult()
+    {
+        if (this.loadStatus == GameLoadResult.Attached || this.loadStatus == GameLoadResult.AttachedWithGenerator)
+        {
+            return GameLoadResult.Success;
+        }
+        return this.loadStatus;
+    }
+    internal GameContext GetGenerator()
+    {
+        return this.GetActiveHandler();
+    }
+    /// <summary>
     /// Opens filePath read-only and makes it the current process source. If the file does not
     /// exist, nothing changes and the previous status is returned. A Win32Exception is logged and
     /// becomes AccessDenied, while other exceptions reach the caller.

@@ -29,14 +29,19 @@ internal sealed class GameSession : GameContext
 
     public bool IsVersionVerified { get; set; }
 
-    public ScanMode ScanMode
+    public override List<string> GetVersionNames()
     {
-        get { return ScanMode.ByCache; }
+        return VersionFilters;
     }
 
-    public string VersionName
+    public override ScanMode GetPriority()
     {
-        get { return _versionName; }
+        return ScanMode.ByCache;
+    }
+
+    public override string GetDisplayName()
+    {
+        return _versionName;
     }
 
     public void SetVersionName(string versionName)
@@ -56,12 +61,17 @@ internal sealed class GameSession : GameContext
 
     public MessageProcessor CurrentState { get; private set; }
 
+    public override MessageProcessor GetProcessor()
+    {
+        return CurrentState;
+    }
+
     /// <summary>
     /// In Strict mode the process must match one filter exactly, compared with the invariant
     /// culture. Any other mode accepts every process. On success the version name is stored with
     /// every lowercase 'f' replaced by a space.
     /// </summary>
-    public bool ValidateVersion(GameProcess process, ValidationMode mode)
+    public override bool MatchVersion(GameProcess process, ValidationMode mode)
     {
         if (mode == ValidationMode.Strict)
         {
@@ -86,7 +96,7 @@ internal sealed class GameSession : GameContext
         return true;
     }
 
-    public bool HasValidBuildDate()
+    public override bool HasValidBuildDate()
     {
         // LinkSlot12.RelativeOffset is SeventhCounter + 76, which the PlayerScanState constructor
         // sets (50903824 + 76 = 50903900).
@@ -101,7 +111,7 @@ internal sealed class GameSession : GameContext
         return true;
     }
 
-    public bool HasLoadedDatabase()
+    public override bool HasLoadedPlayers()
     {
         // A zero or negative count at this offset means no database is loaded.
         int count = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + CurrentState.SeventhCounter);
@@ -122,7 +132,7 @@ internal sealed class GameSession : GameContext
         internal PlayerScanState()
         {
             // Runs first so the filter list is in place before the tables are set up.
-            InitializeValues();
+            Reset();
 
             StandingOffsets.BaseAddressA = 31851812;
             StandingOffsets.BaseAddressB = 42523764;
@@ -284,11 +294,11 @@ internal sealed class GameSession : GameContext
             OffsetTable2.PrimaryVersion = ScanMode3.Fm2018;
         }
 
-        internal override void InitializeValues()
+        internal override void Reset()
         {
             // Clearing first means repeated calls leave exactly one filter, never duplicates.
-            this.Values.Clear();
-            this.Values.Add(FilterKind.ChangeCity);
+            this.pendingItems.Clear();
+            this.pendingItems.Add(FilterKind.ChangeCity);
         }
 
         /// <summary>

@@ -137,7 +137,7 @@ internal sealed class GameSession2
             loader.Attach(a, b, c);
         }
 
-        return loader.GetLoadStatus();
+        return loader.GetLoadResult();
     }
 
     private void StartSession()

@@ -22,7 +22,7 @@ internal sealed class GameStateProbe : GameContext
 
 		internal DefaultScanProfile()
 		{
-			ResetFilters();
+			Reset();
 			StandingOffsets.BaseAddressA = 31851812;
 			StandingOffsets.BaseAddressB = 42523764;
 			FifthCounter = -1;
@@ -163,10 +163,10 @@ internal sealed class GameStateProbe : GameContext
 			OffsetTable2.PrimaryVersion = ScanMode3.Extended;
 		}
 
-		internal override void ResetFilters()
+		internal override void Reset()
 		{
-			filterKinds.Clear();
-			filterKinds.Add(FilterKind.Text);
+			pendingItems.Clear();
+			pendingItems.Add(FilterKind.Text);
 		}
 
 		internal override bool HasPending()
@@ -367,11 +367,11 @@ internal sealed class GameStateProbe : GameContext
 	{
 		SetScanTarget(new DefaultScanProfile());
 		SetVersionFilters(new List<string>());
-		GetVersionFilters().Add(StringResolver.ResolveString(982724777));
+		GetVersionNames().Add(StringResolver.ResolveString(982724777));
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public List<string> GetVersionFilters()
+	public override List<string> GetVersionNames()
 	{
 		return versionFilters;
 	}
@@ -401,13 +401,13 @@ internal sealed class GameStateProbe : GameContext
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public ScanMode GetProbeKind()
+	public override ScanMode GetPriority()
 	{
 		return ScanMode.Text;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public string GetVersionText()
+	public override string GetDisplayName()
 	{
 		return versionText;
 	}
@@ -417,7 +417,7 @@ internal sealed class GameStateProbe : GameContext
 		versionText = value;
 	}
 
-	public string GetDisplayName()
+	public string GetProfileLabel()
 	{
 		return StringResolver.ResolveString(982729207);
 	}
@@ -429,7 +429,7 @@ internal sealed class GameStateProbe : GameContext
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public MessageProcessor GetScanTarget()
+	public override MessageProcessor GetProcessor()
 	{
 		return scanTarget;
 	}
@@ -443,12 +443,12 @@ internal sealed class GameStateProbe : GameContext
 	/// Only combined mode requires the version description to equal a filter, ignoring case; any
 	/// other mode accepts every process. The stored text has each 'f' replaced by a space.
 	/// </summary>
-	public bool TryValidateVersion(GameProcess process, ValidationMode mode)
+	public override bool MatchVersion(GameProcess process, ValidationMode mode)
 	{
 		if (mode == ValidationMode.combined)
 		{
 			bool flag = false;
-			foreach (string item in GetVersionFilters())
+			foreach (string item in GetVersionNames())
 			{
 				if (process.VersionDescription.Equals(item, StringComparison.CurrentCultureIgnoreCase))
 				{
@@ -467,9 +467,9 @@ internal sealed class GameStateProbe : GameContext
 	/// <summary>
 	/// Only years 2009–2199 pass, so the 1000 value from a failed ReadDate is rejected.
 	/// </summary>
-	public bool HasValidBirthDate()
+	public override bool HasValidBuildDate()
 	{
-		DateTime dateValue = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + GetScanTarget().LinkSlot12.RelativeOffset);
+		DateTime dateValue = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().LinkSlot12.RelativeOffset);
 		if (dateValue.Year <= 2008 || dateValue.Year >= 2200)
 		{
 			return false;
@@ -480,9 +480,9 @@ internal sealed class GameStateProbe : GameContext
 	/// <summary>
 	/// Zero or a negative value at base + SeventhCounter gives false.
 	/// </summary>
-	public bool HasPositiveCount()
+	public override bool HasLoadedPlayers()
 	{
-		int num = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + GetScanTarget().SeventhCounter);
+		int num = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().SeventhCounter);
 		if (num > 0)
 		{
 			return true;

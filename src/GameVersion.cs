@@ -27,10 +27,10 @@ internal sealed class GameVersion : GameContext
         this.SetProcessor(new GameDataReader());
         this.SetSupportedVersions(new List<string>());
         // The list starts with a single accepted version string.
-        this.GetSupportedVersions().Add(StringResolver.ResolveString(982724617));
+        this.GetVersionNames().Add(StringResolver.ResolveString(982724617));
     }
 
-    public List<string> GetSupportedVersions()
+    public override List<string> GetVersionNames()
     {
         return this.supportedVersions;
     }
@@ -55,12 +55,12 @@ internal sealed class GameVersion : GameContext
         this.isLoaded = a;
     }
 
-    public ScanMode GetPlatform()
+    public override ScanMode GetPriority()
     {
         return ScanMode.Standard;
     }
 
-    public string GetVersionName()
+    public override string GetDisplayName()
     {
         return this.versionName;
     }
@@ -70,7 +70,7 @@ internal sealed class GameVersion : GameContext
         this.versionName = a;
     }
 
-    public string GetDisplayName()
+    public string GetProfileLabel()
     {
         return StringResolver.ResolveString(982729207);
     }
@@ -80,7 +80,7 @@ internal sealed class GameVersion : GameContext
         return false;
     }
 
-    public MessageProcessor GetProcessor()
+    public override MessageProcessor GetProcessor()
     {
         return this.processor;
     }
@@ -90,7 +90,7 @@ internal sealed class GameVersion : GameContext
         this.processor = a;
     }
 
-    public bool TryMatchVersion(GameProcess a, ValidationMode b)
+    public override bool MatchVersion(GameProcess a, ValidationMode b)
     {
         // Outside strict mode any running release is accepted.
         if (b == ValidationMode.Strict)
@@ -98,7 +98,7 @@ internal sealed class GameVersion : GameContext
             bool c = false;
             // The match is exact and culture-invariant; the loop keeps going after a match, which
             // does not change the result.
-            foreach (string d in this.GetSupportedVersions())
+            foreach (string d in this.GetVersionNames())
             {
                 if (a.VersionDescription.Equals(d, StringComparison.InvariantCulture))
                 {
@@ -117,7 +117,7 @@ internal sealed class GameVersion : GameContext
         return true;
     }
 
-    public bool HasValidBuildDate()
+    public override bool HasValidBuildDate()
     {
         // LinkSlot12 is SeventhCounter + 76; only years 2009 to 2199 count as valid.
         DateTime a = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().LinkSlot12.RelativeOffset);
@@ -129,7 +129,7 @@ internal sealed class GameVersion : GameContext
         return false;
     }
 
-    public bool HasValidAddress()
+    public override bool HasLoadedPlayers()
     {
         // Only a positive int passes; zero or negative fails.
         int a = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().SeventhCounter);
@@ -147,7 +147,7 @@ internal sealed class GameVersion : GameContext
         internal GameDataReader()
         {
             // Clears first, so a repeated call leaves exactly one Standard filter.
-            this.InitializeFilters();
+            this.Reset();
             StandingOffsets.BaseAddressA = 31851812;
             StandingOffsets.BaseAddressB = 42523764;
             this.FifthCounter = -1;
@@ -300,10 +300,10 @@ internal sealed class GameVersion : GameContext
             OffsetTable2.PrimaryVersion = ScanMode3.Extended;
         }
 
-        internal override void InitializeFilters()
+        internal override void Reset()
         {
-            this.Filters.Clear();
-            this.Filters.Add(FilterKind.Standard);
+            this.pendingItems.Clear();
+            this.pendingItems.Add(FilterKind.Standard);
         }
 
         internal override bool HasPending()

@@ -13,11 +13,11 @@ internal sealed class GameVersionChecker : global::GameContext {
         this.SetSupportedVersions(new global::System.Collections.Generic.List<string>());
         // Only one version string is accepted, and IsVersionSupported compares against it with
         // invariant culture, case-sensitively.
-        this.GetSupportedVersions().Add(global::StringResolver.ResolveString(982724697));
+        this.GetVersionNames().Add(global::StringResolver.ResolveString(982724697));
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public global::System.Collections.Generic.List<string> GetSupportedVersions() {
+    public override global::System.Collections.Generic.List<string> GetVersionNames() {
         return this.supportedVersions;
     }
 
@@ -42,12 +42,12 @@ internal sealed class GameVersionChecker : global::GameContext {
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public global::ScanMode GetGameKind() {
+    public override global::ScanMode GetPriority() {
         return global::ScanMode.MonoBleedingEdge;
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public string GetVersionDescription() {
+    public override string GetDisplayName() {
         return this.versionDescription;
     }
 
@@ -65,7 +65,7 @@ internal sealed class GameVersionChecker : global::GameContext {
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public global::MessageProcessor GetGameConfig() {
+    public override global::MessageProcessor GetProcessor() {
         return this.gameConfig;
     }
 
@@ -77,10 +77,10 @@ internal sealed class GameVersionChecker : global::GameContext {
     /// Any ValidationMode other than IsVersionValid skips the list check and accepts the build. The
     /// version description is stored only when true is returned.
     /// </summary>
-    public bool IsVersionSupported(global::ZalsaTia.ProcessFunctions.GameProcess a, global::ValidationMode b) {
+    public override bool MatchVersion(global::ZalsaTia.ProcessFunctions.GameProcess a, global::ValidationMode b) {
         if (b == global::ValidationMode.IsVersionValid) {
             bool c = false;
-            foreach (string d in this.GetSupportedVersions()) {
+            foreach (string d in this.GetVersionNames()) {
                 if (a.VersionDescription.Equals(d, global::System.StringComparison.InvariantCulture)) {
                     c = true;
                 }
@@ -97,10 +97,10 @@ internal sealed class GameVersionChecker : global::GameContext {
         return true;
     }
 
-    public bool HasValidDate() {
+    public override bool HasValidBuildDate() {
         // LinkSlot12.RelativeOffset is SeventhCounter + 76, so this reads the date at base +
         // 50903900.
-        global::System.DateTime a = global::ProcessMemory.ReadDate(global::ProcessMemory.CurrentProcess.BaseAddress + this.GetGameConfig().LinkSlot12.RelativeOffset);
+        global::System.DateTime a = global::ProcessMemory.ReadDate(global::ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().LinkSlot12.RelativeOffset);
         // Only years 2009 to 2199 count as valid, so a zeroed or unset date (year 1) is rejected.
         if (a.Year <= 2008 || a.Year >= 2200) {
             return false;
@@ -108,10 +108,10 @@ internal sealed class GameVersionChecker : global::GameContext {
         return true;
     }
 
-    public bool HasActiveLeague() {
+    public override bool HasLoadedPlayers() {
         // Reads the int at SeventhCounter itself; zero or a negative value means there is no
         // active league.
-        int a = global::ProcessMemory.ReadInt32(global::ProcessMemory.CurrentProcess.BaseAddress + this.GetGameConfig().SeventhCounter);
+        int a = global::ProcessMemory.ReadInt32(global::ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().SeventhCounter);
         if (a > 0) {
             return true;
         }
@@ -129,7 +129,7 @@ internal sealed class GameVersionChecker : global::GameContext {
         private global::System.Collections.Generic.List<long> foundAddresses = new global::System.Collections.Generic.List<long>();
 
         internal MemoryScanner() {
-            this.ResetFilters();
+            this.Reset();
             // Setup order matters: each table keeps the value from the last call that wrote a
             // field. Several calls run twice, so moving or dropping one can change the final
             // layout.
@@ -275,9 +275,9 @@ internal sealed class GameVersionChecker : global::GameContext {
             global::OffsetTable2.PrimaryVersion = global::ScanMode3.Modern;
         }
 
-        internal override void ResetFilters() {
-            this.Filters.Clear();
-            this.Filters.Add(global::FilterKind.Standard);
+        internal override void Reset() {
+            this.pendingItems.Clear();
+            this.pendingItems.Add(global::FilterKind.Standard);
         }
 
         internal override bool HasPending() {

@@ -47,7 +47,7 @@ internal sealed class GameVersionProfile : GameContext
     /// GetCachedObject returns null.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public bool IsPaused()
+    public override bool IsPaused()
     {
         return false;
     }
@@ -64,14 +64,19 @@ internal sealed class GameVersionProfile : GameContext
         }
     }
 
+    public override List<string> GetVersionNames()
+    {
+        return this.ExcludedProcesses;
+    }
+
     [System.Runtime.CompilerServices.SpecialName]
-    public ScanMode ScanMode()
+    public override ScanMode GetPriority()
     {
         return global::ScanMode.Bits64;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public string ModuleName()
+    public override string GetDisplayName()
     {
         return this.versionText;
     }
@@ -92,12 +97,9 @@ internal sealed class GameVersionProfile : GameContext
         return false;
     }
 
-    public MessageProcessor Offsets
+    public override MessageProcessor GetProcessor()
     {
-        get
-        {
-            return this.offsets;
-        }
+        return this.offsets;
     }
 
     private void SetOffsets(MessageProcessor a)
@@ -110,7 +112,7 @@ internal sealed class GameVersionProfile : GameContext
     /// culture). Any other mode accepts every process. The stored text turns every 'f' into a
     /// space, e.g. "1.0f2" becomes "1.0 2".
     /// </summary>
-    public bool MatchesVersion(GameProcess a, ValidationMode b)
+    public override bool MatchVersion(GameProcess a, ValidationMode b)
     {
         if (b == ValidationMode.Exact)
         {
@@ -139,7 +141,7 @@ internal sealed class GameVersionProfile : GameContext
     /// Reads a date at base + LinkSlot12, which is SeventhCounter + 76. Only years 2009 to 2199
     /// pass.
     /// </summary>
-    public bool HasValidBirthDateAddress()
+    public override bool HasValidBuildDate()
     {
         DateTime date = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + this.Offsets.LinkSlot12.RelativeOffset);
 
@@ -155,7 +157,7 @@ internal sealed class GameVersionProfile : GameContext
     /// A positive int at base + SeventhCounter counts as a loaded save, and zero or negative does
     /// not.
     /// </summary>
-    public bool HasActiveSave()
+    public override bool HasLoadedPlayers()
     {
         int offset = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + this.Offsets.SeventhCounter);
 
@@ -178,7 +180,7 @@ internal sealed class GameVersionProfile : GameContext
         /// </summary>
         internal MemoryScanConfig()
         {
-            this.setupHexPatches();
+            this.Reset();
 
             StandingOffsets.BaseAddressA = 31851812;
 
@@ -335,11 +337,11 @@ internal sealed class GameVersionProfile : GameContext
             OffsetTable2.PrimaryVersion = ScanMode3.Extended;
         }
 
-        internal override void setupHexPatches()
+        internal override void Reset()
         {
-            this.PatchDescriptions.Clear();
+            this.pendingItems.Clear();
 
-            this.PatchDescriptions.Add(FilterKind.ForJsAPIAccess);
+            this.pendingItems.Add(FilterKind.ForJsAPIAccess);
         }
 
         internal override bool HasPending()

@@ -35,7 +35,7 @@ internal abstract class PlayerGeneratorBase : GameContext
     /// <summary>
     /// Gets the owner of this generator.
     /// </summary>
-    public MessageProcessor GetOwner()
+    public override MessageProcessor GetProcessor()
     {
         return this._owner;
     }
@@ -63,7 +63,7 @@ internal abstract class PlayerGeneratorBase : GameContext
     /// <summary>
     /// Gets the Description field for this generator.
     /// </summary>
-    public string GetVersionDescription()
+    public override string GetDisplayName()
     {
         return this._description;
     }
@@ -73,7 +73,7 @@ internal abstract class PlayerGeneratorBase : GameContext
         this._description = description;
     }
 
-    public List<string> GetAttributeNames()
+    public override List<string> GetVersionNames()
     {
         return this._additionalDescriptions;
     }
@@ -83,7 +83,7 @@ internal abstract class PlayerGeneratorBase : GameContext
         this._additionalDescriptions = attributeNames;
     }
 
-    public ScanMode GetResultSlot()
+    public override ScanMode GetPriority()
     {
         return default(ScanMode);
     }
@@ -119,18 +119,18 @@ internal abstract class PlayerGeneratorBase : GameContext
     /// <param name="gProcess">Football Manager process</param>
     /// <param name="mode">Validation mode</param>
     /// <returns>Always false</returns>
-    public bool ApplyGameProcess(GameProcess gProcess, ValidationMode mode)
+    public override bool MatchVersion(GameProcess gProcess, ValidationMode mode)
     {
         _description = gProcess.VersionDescription.Replace('f', ' ');
         return false;
     }
 
-    public bool CanRetry()
+    public override bool HasValidBuildDate()
     {
         return false;
     }
 
-    public bool IsLocked()
+    public override bool HasLoadedPlayers()
     {
         return false;
     }
@@ -159,6 +159,21 @@ internal sealed class GoalkeeperAttributeValues
     public GoalkeeperAttributeValues()
     {
     }
+
+    public sbyte Aggression { get { return this._attribute01; } }
+    public sbyte Anticipation { get { return this._attribute02; } }
+    public sbyte Bravery { get { return this._attribute03; } }
+    public sbyte Composure { get { return this._attribute04; } }
+    public sbyte Concentration { get { return this._attribute05; } }
+    public sbyte Creativity { get { return this._attribute06; } }
+    public sbyte Decisions { get { return this._attribute07; } }
+    public sbyte Determination { get { return this._attribute08; } }
+    public sbyte Flair { get { return this._attribute09; } }
+    public sbyte Influence { get { return this._attribute10; } }
+    public sbyte OffTheBall { get { return this._attribute11; } }
+    public sbyte Positioning { get { return this._attribute12; } }
+    public sbyte Teamwork { get { return this._attribute13; } }
+    public sbyte Workrate { get { return this._attribute14; } }
 
     public sbyte GetAttribute01()
     {

@@ -15,7 +15,7 @@ internal sealed class IntPtrVariant : TypedValue {
         pointer = newPointer;
     }
 
-    public override TypedValue __n315edb9a6d205dbef2b70dc0() {
+    public override TypedValue Clone() {
         IntPtrVariant copy = new IntPtrVariant();
         copy.SetPointer(pointer);
         copy.SetValueType(GetValueType());

@@ -45,7 +45,7 @@ internal sealed class IntVariant : TypedValue {
         }
     }
 
-    public override TypedValue __n315edb9a6d205dbef2b70dc0() {
+    public override TypedValue Clone() {
         IntVariant copy = new IntVariant();
         copy.SetValue(value);
         copy.SetValueType(GetValueType());

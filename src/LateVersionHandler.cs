@@ -6,7 +6,7 @@ using ZalsaTia.ProcessFunctions;
 
 /// <summary>
 /// The second game build, recognised by its version text. Its address table is built once in the
-/// constructor and handed out through AddressTable().
+/// constructor and handed out through GetProcessor().
 /// </summary>
 internal sealed class LateVersionHandler : GameContext
 {
@@ -21,10 +21,10 @@ internal sealed class LateVersionHandler : GameContext
         SetSupportedVersions(new List<string>());
         // Only this one version string is accepted, so in strict mode the process must match it
         // exactly.
-        SupportedVersions().Add(StringResolver.ResolveString(982724637));
+        GetVersionNames().Add(StringResolver.ResolveString(982724637));
     }
 
-    public List<string> SupportedVersions()
+    public override List<string> GetVersionNames()
     {
         return supportedVersions;
     }
@@ -49,12 +49,12 @@ internal sealed class LateVersionHandler : GameContext
         isVerified = verified;
     }
 
-    public ScanMode Category()
+    public override ScanMode GetPriority()
     {
         return ScanMode.Standard;
     }
 
-    public string VersionLabel()
+    public override string GetDisplayName()
     {
         return versionLabel;
     }
@@ -74,7 +74,7 @@ internal sealed class LateVersionHandler : GameContext
         return false;
     }
 
-    public MessageProcessor AddressTable()
+    public override MessageProcessor GetProcessor()
     {
         return addressTable;
     }
@@ -89,12 +89,12 @@ internal sealed class LateVersionHandler : GameContext
     /// case-sensitively with the invariant culture. An empty list matches nothing. Any other mode
     /// accepts the process without checking. The label is recorded only when true is returned.
     /// </summary>
-    public bool TryMatchVersion(GameProcess process, ValidationMode mode)
+    public override bool MatchVersion(GameProcess process, ValidationMode mode)
     {
         if (mode == ValidationMode.Strict)
         {
             bool matched = false;
-            foreach (string version in SupportedVersions())
+            foreach (string version in GetVersionNames())
             {
                 if (process.VersionDescription.Equals(version, StringComparison.InvariantCulture))
                 {
@@ -115,9 +115,9 @@ internal sealed class LateVersionHandler : GameContext
     /// Reads the in-game date at the base address plus LinkSlot12's offset, which the state sets to
     /// SeventhCounter + 76. Only years 2009 to 2199 pass; 2008 and 2200 are both rejected.
     /// </summary>
-    public bool IsBuildDateValid()
+    public override bool HasValidBuildDate()
     {
-        DateTime gameDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + AddressTable().LinkSlot12.RelativeOffset);
+        DateTime gameDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().LinkSlot12.RelativeOffset);
         if (gameDate.Year <= 2008 || gameDate.Year >= 2200)
         {
             return false;
@@ -129,9 +129,9 @@ internal sealed class LateVersionHandler : GameContext
     /// True only when the int at the base address plus SeventhCounter is positive. Zero and
     /// negative values both count as no data loaded.
     /// </summary>
-    public bool IsAddressPresent()
+    public override bool HasLoadedPlayers()
     {
-        int value = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + AddressTable().SeventhCounter);
+        int value = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().SeventhCounter);
         if (value > 0)
         {
             return true;
@@ -149,7 +149,7 @@ internal sealed class LateVersionHandler : GameContext
         {
             // Runs first, so the filter list holds exactly the default filter before anything else
             // is set.
-            InitializeFilters();
+            Reset();
             StandingOffsets.BaseAddressA = 31851812;
             StandingOffsets.BaseAddressB = 42523764;
             FifthCounter = -1;
@@ -309,10 +309,10 @@ internal sealed class LateVersionHandler : GameContext
         /// <summary>
         /// Clearing first means repeated calls never stack duplicate default filters.
         /// </summary>
-        internal override void InitializeFilters()
+        internal override void Reset()
         {
-            Filters.Clear();
-            Filters.Add(FilterKind.Default);
+            pendingItems.Clear();
+            pendingItems.Add(FilterKind.Default);
         }
 
         /// <summary>

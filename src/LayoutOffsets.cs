@@ -1,8 +1,6 @@
 using System;
 using ZalsaTia.GameObjects;
 using FMRTE_Core.Managers;
-using ZalsaTia.Managers;
-using ZalsaTia.GameObjects.Collections;
 /// <summary>
 /// Offsets of fields inside a game object. They depend on the game edition, and one of the
 /// ApplyLayout methods replaces them.

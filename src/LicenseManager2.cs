@@ -358,7 +358,7 @@ internal sealed partial class LicenseManager2 {
 			}
 			return isDisabled;
 		} catch (System.Exception ex) {
-			NORVATEC_MacOS.MessageBox.Show(ex.Message);
+			FMRTE_MacOS.MessageBox.Show(ex.Message);
 		}
 		return false;
 	}
@@ -374,27 +374,27 @@ internal sealed partial class LicenseManager2 {
 			if (string.IsNullOrEmpty(requestMachineKey)) {
 				requestMachineKey = LicenseKeyGenerator.GetInstance().BuildLicenseKey(StringResolver.ResolveString(982728950), string.Empty);
 			}
-			string requestBody = StringResolver.ResolveString(982741172) + UrlHelper.EscapeUrlComponent(key) + StringResolver.ResolveString(982741201) + UrlHelper.EscapeUrlComponent(requestMachineKey) + StringResolver.ResolveString(982741219) + UrlHelper.EscapeUrlComponent(ErrorLogger.getNORVATECVersion());
+			string requestBody = StringResolver.ResolveString(982741172) + UrlHelper.EscapeUrlComponent(key) + StringResolver.ResolveString(982741201) + UrlHelper.EscapeUrlComponent(requestMachineKey) + StringResolver.ResolveString(982741219) + UrlHelper.EscapeUrlComponent(ErrorLogger.getFMRTEVersion());
 			string response = SendRequest(requestBody, server);
 			if (string.IsNullOrEmpty(response)) {
 				result.SetOwner(LicenseStatus.ServerError);
 				result.SetLabel(StringResolver.ResolveString(982741233));
 				result.SetNote(StringResolver.ResolveString(982741273));
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741233), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741233), ErrorCode.Unknown));
 				return result;
 			}
 			if (response.Contains(StringResolver.ResolveString(982741285)) && response.Contains(StringResolver.ResolveString(982741317))) {
 				result.SetOwner(LicenseStatus.ServerError);
 				result.SetLabel(ExtractField(response, StringResolver.ResolveString(982741333), false));
 				result.SetNote(ExtractField(response, StringResolver.ResolveString(982741347), false));
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false), ErrorCode.Unknown));
 				return result;
 			}
 			if (!response.Contains(StringResolver.ResolveString(982741416)) || !response.Contains(StringResolver.ResolveString(982741443))) {
 				result.SetOwner(LicenseStatus.ServerError);
 				result.SetLabel(StringResolver.ResolveString(982741457));
 				result.SetNote(StringResolver.ResolveString(982741487));
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741499) + MaskKey(response, key), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741499) + MaskKey(response, key), ErrorCode.Unknown));
 				return result;
 			}
 			signatureStart = response.IndexOf(StringResolver.ResolveString(982741443));
@@ -404,7 +404,7 @@ internal sealed partial class LicenseManager2 {
 			if (signatureStart < 0 || signatureEnd < 0) {
 				result.SetOwner(LicenseStatus.MissingSignature);
 				result.SetLabel(string.Empty);
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741546) + MaskKey(response, key), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741546) + MaskKey(response, key), ErrorCode.Unknown));
 				return result;
 			}
 			string signedContent = response.Substring(0, signatureStart) + response.Substring(signatureEnd + endTagLength);
@@ -470,7 +470,7 @@ internal sealed partial class LicenseManager2 {
 	}
 	internal string EncodeRequest(string key) {
 		string requestMachineKey = LicenseKeyGenerator.GetInstance().BuildLicenseKey(StringResolver.ResolveString(982728950), string.Empty);
-		string request = StringResolver.ResolveString(982741618) + key + StringResolver.ResolveString(982741201) + requestMachineKey + StringResolver.ResolveString(982741219) + ErrorLogger.getNORVATECVersion();
+		string request = StringResolver.ResolveString(982741618) + key + StringResolver.ResolveString(982741201) + requestMachineKey + StringResolver.ResolveString(982741219) + ErrorLogger.getFMRTEVersion();
 		return System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(request));
 	}
 	internal FieldRecord ValidateOnline(string key, ResourceInfo server) {
@@ -483,7 +483,7 @@ internal sealed partial class LicenseManager2 {
 			string requestMachineKey = LicenseKeyGenerator.GetInstance().BuildLicenseKey(StringResolver.ResolveString(982728950), string.Empty);
 			string signatureBlock;
 			string signature;
-			string requestBody = StringResolver.ResolveString(982741677) + UrlHelper.EscapeUrlComponent(key) + StringResolver.ResolveString(982741201) + UrlHelper.EscapeUrlComponent(requestMachineKey) + StringResolver.ResolveString(982741219) + UrlHelper.EscapeUrlComponent(ErrorLogger.getNORVATECVersion());
+			string requestBody = StringResolver.ResolveString(982741677) + UrlHelper.EscapeUrlComponent(key) + StringResolver.ResolveString(982741201) + UrlHelper.EscapeUrlComponent(requestMachineKey) + StringResolver.ResolveString(982741219) + UrlHelper.EscapeUrlComponent(ErrorLogger.getFMRTEVersion());
 			response = SendRequest(requestBody, server);
 			if (string.IsNullOrEmpty(response)) {
 				result.SetOwner(LicenseStatus.ServerError);
@@ -492,7 +492,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741734));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741701), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741701), ErrorCode.Unknown));
 				return result;
 			}
 			if (response.Contains(StringResolver.ResolveString(982741767)) && response.Contains(StringResolver.ResolveString(982741317))) {
@@ -502,7 +502,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false), ErrorCode.Unknown));
 				return result;
 			}
 			if (!response.Contains(StringResolver.ResolveString(982741792)) || !response.Contains(StringResolver.ResolveString(982741443))) {
@@ -512,7 +512,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741499) + response.Replace(key, StringResolver.ResolveString(982741812)));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741499) + response.Replace(key, StringResolver.ResolveString(982741812)), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741499) + response.Replace(key, StringResolver.ResolveString(982741812)), ErrorCode.Unknown));
 				return result;
 			}
 			signatureBlock = ExtractField(response, StringResolver.ResolveString(982741838), true);
@@ -524,7 +524,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741546) + response.Replace(key, StringResolver.ResolveString(982741812)));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741546) + response.Replace(key, StringResolver.ResolveString(982741812)), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741546) + response.Replace(key, StringResolver.ResolveString(982741812)), ErrorCode.Unknown));
 				return result;
 			}
 			string signedContent = response.Replace(signatureBlock, string.Empty);
@@ -540,7 +540,7 @@ internal sealed partial class LicenseManager2 {
 					if (debugMode) {
 						WriteDiagnostics(storage.lastError + StringResolver.ResolveString(982732697) + storage.lastException.Message);
 					}
-					ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741874) + result.GetLabel()));
+					ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741874) + result.GetLabel()));
 					ErrorLogger.createErrorLog(storage.lastException, StringResolver.ResolveString(982741912));
 				} else {
 					result.SetOwner(LicenseStatus.Activated);
@@ -642,7 +642,7 @@ internal sealed partial class LicenseManager2 {
 					WriteDiagnostics(StringResolver.ResolveString(982742102) + server.GetName());
 				}
 				requestMachineKey = LicenseKeyGenerator.GetInstance().BuildLicenseKey(StringResolver.ResolveString(982728950), string.Empty);
-				requestBody = StringResolver.ResolveString(982741618) + UrlHelper.EscapeUrlComponent(key) + StringResolver.ResolveString(982741201) + UrlHelper.EscapeUrlComponent(requestMachineKey) + StringResolver.ResolveString(982741219) + UrlHelper.EscapeUrlComponent(ErrorLogger.getNORVATECVersion());
+				requestBody = StringResolver.ResolveString(982741618) + UrlHelper.EscapeUrlComponent(key) + StringResolver.ResolveString(982741201) + UrlHelper.EscapeUrlComponent(requestMachineKey) + StringResolver.ResolveString(982741219) + UrlHelper.EscapeUrlComponent(ErrorLogger.getFMRTEVersion());
 				response = SendRequest(requestBody, server);
 			} else if (debugMode) {
 				WriteDiagnostics(StringResolver.ResolveString(982742146));
@@ -654,7 +654,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982742219));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982742181), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982742181), ErrorCode.Unknown));
 				return result;
 			}
 			if (response.Contains(StringResolver.ResolveString(982742257)) && response.Contains(StringResolver.ResolveString(982741317))) {
@@ -664,7 +664,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741363) + ExtractField(response, StringResolver.ResolveString(982741347), false) + StringResolver.ResolveString(982741127) + System.Environment.NewLine + StringResolver.ResolveString(982741400) + ExtractField(response, StringResolver.ResolveString(982741333), false), ErrorCode.Unknown));
 				return result;
 			}
 			if (!response.Contains(StringResolver.ResolveString(982742287)) || !response.Contains(StringResolver.ResolveString(982741443))) {
@@ -674,7 +674,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741499) + MaskKey(response, key));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741499) + MaskKey(response, key), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741499) + MaskKey(response, key), ErrorCode.Unknown));
 				return result;
 			}
 			signatureBlock = ExtractField(response, StringResolver.ResolveString(982741838), true);
@@ -686,7 +686,7 @@ internal sealed partial class LicenseManager2 {
 				if (debugMode) {
 					WriteDiagnostics(StringResolver.ResolveString(982741546) + MaskKey(response, key));
 				}
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741546) + MaskKey(response, key), ErrorCode.Unknown));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741546) + MaskKey(response, key), ErrorCode.Unknown));
 				return result;
 			}
 			string signedContent = response.Replace(signatureBlock, string.Empty);
@@ -737,7 +737,7 @@ internal sealed partial class LicenseManager2 {
 					if (debugMode) {
 						WriteDiagnostics(storage.lastError + StringResolver.ResolveString(982732697) + storage.lastException.Message);
 					}
-					ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741874) + result.GetLabel()));
+					ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741874) + result.GetLabel()));
 					ErrorLogger.createErrorLog(storage.lastException, StringResolver.ResolveString(982741912));
 				} else {
 					currentMachineKey = LicenseKeyGenerator.GetInstance().BuildLicenseKey(StringResolver.ResolveString(982728950), string.Empty);
@@ -770,7 +770,7 @@ internal sealed partial class LicenseManager2 {
 					WriteDiagnostics(StringResolver.ResolveString(982741939) + MaskKey(response, key));
 				}
 				fallbackStorage.LoadFileStore(true);
-				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.NORVATEC_Exception(StringResolver.ResolveString(982741939) + MaskKey(response, key)));
+				ErrorLogger.createErrorLog(new ZalsaTia.Exceptions.FMRTE_Exception(StringResolver.ResolveString(982741939) + MaskKey(response, key)));
 			}
 			return result;
 		} catch (System.NotSupportedException ex) {
@@ -905,7 +905,7 @@ internal sealed partial class LicenseManager2 {
 			return key;
 		} catch (System.Exception ex) {
 			ErrorLogger.createErrorLog(ex);
-			NORVATEC_MacOS.MessageBox.Show(ex.Message);
+			FMRTE_MacOS.MessageBox.Show(ex.Message);
 			return null;
 		}
 	}

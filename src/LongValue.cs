@@ -40,7 +40,7 @@ internal sealed class LongValue : TypedValue
     /// <summary>
     /// Copies both the number and the declared type.
     /// </summary>
-    public override TypedValue __n315edb9a6d205dbef2b70dc0()
+    public override TypedValue Clone()
     {
         LongValue copy = new LongValue();
         copy.SetLongValue(this.value);

@@ -14,6 +14,7 @@ internal sealed class MemoryOffsets2
     internal static short PositionOffset = 68;
     internal static short NationalityOffset = 92;
     internal static short ClubOffset = 96;
+    internal static short PreviousReputationOffset = 98;
     /// <summary>
     /// The initial values match LoadOffsetsV1, except for the four fields V1 never sets.
     /// </summary>
@@ -48,6 +49,7 @@ internal sealed class MemoryOffsets2
         PositionOffset = 68;
         NationalityOffset = 92;
         ClubOffset = 96;
+        PreviousReputationOffset = 98;
         ValueOffset = 104;
         SkillOffset = 156;
         StaminaOffset = 160;
@@ -81,6 +83,7 @@ internal sealed class MemoryOffsets2
         SecondaryOffset = 0;
         TertiaryOffset = 0;
         ClubOffset = 314;
+        PreviousReputationOffset = 312;
         myShirtAddrOffset = 316;
         NoneOffset = 318;
         TeamOffset = 408;
@@ -109,6 +112,7 @@ internal sealed class MemoryOffsets2
         SecondaryOffset = 0;
         TertiaryOffset = 0;
         ClubOffset = 320;
+        PreviousReputationOffset = 318;
         myShirtAddrOffset = 322;
         NoneOffset = 324;
         TeamOffset = 408;
@@ -133,6 +137,7 @@ internal sealed class MemoryOffsets2
         SecondaryOffset = 288;
         TertiaryOffset = 292;
         ClubOffset = 334;
+        PreviousReputationOffset = 338;
         myShirtAddrOffset = 336;
         NoneOffset = 340;
         TeamOffset = 408;
@@ -160,6 +165,7 @@ internal sealed class MemoryOffsets2
         SecondaryOffset = 288;
         TertiaryOffset = 292;
         ClubOffset = 340;
+        PreviousReputationOffset = 344;
         myShirtAddrOffset = 342;
         NoneOffset = 346;
         TeamOffset = 408;

@@ -580,20 +580,20 @@ internal sealed partial class MemoryScanner
         byteSeqResults.Add(CSIKey(cit.SixthCounter, true), new List<int>());
         byteSeqResults.Add(CSIKey(cit.CurrentCounter, true), new List<int>());
 
-        byteSeqResults.Add(CSIKey(cit.LinkSlot04.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot02.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot26.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot03.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot07.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot05.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot20.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot06.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot21.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot22.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot23.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot18.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot01.fcb, false), new List<int>());
-        byteSeqResults.Add(CSIKey(cit.LinkSlot25.fcb, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot04.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot02.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot26.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot03.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot07.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot05.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot20.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot06.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot21.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot22.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot23.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot18.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot01.Address, false), new List<int>());
+        byteSeqResults.Add(CSIKey(cit.LinkSlot25.Address, false), new List<int>());
 
         faceUpdate = false;
         fuzzy = true;
@@ -1697,12 +1697,12 @@ internal sealed partial class MemoryScanner
 
     /// <summary>
     /// Points LinkSlot04 at the address and tries to load a list from it; the change to
-    /// LinkSlot04.fcg remains after the call. The address is accepted only when exactly 7
+    /// LinkSlot04.Address remains after the call. The address is accepted only when exactly 7
     /// continents load and the first has a name.
     /// </summary>
     internal bool IsValidContinentTable(int address)
     {
-        citi.LinkSlot04.fcg = address + scannerThreads;
+        citi.LinkSlot04.Address = address + scannerThreads;
 
         List<Continent> continents = DataLoader.GetInstance().LoadList<Continent>(citi.LinkSlot04, StringResolver.ResolveString(982732638), 10, false, false, null);
 

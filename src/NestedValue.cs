@@ -47,7 +47,7 @@ sealed class NestedValue : TypedValue {
   /// <summary>
   /// The copy shares the same inner instance, since the inner value is not cloned.
   /// </summary>
-  public override TypedValue __n315edb9a6d205dbef2b70dc0() {
+  public override TypedValue Clone() {
     NestedValue copy = new NestedValue();
     copy.SetInner(GetInner());
     copy.SetValueType(GetValueType());

@@ -21,7 +21,7 @@ internal struct PlayerAwareOffset {
         return memoryAddress.baseOffset;
     }
 
-    internal short SelectOffset(BaseObject instanceType) {
+    internal short Resolve(BaseObject instanceType) {
         if (instanceType is Player || instanceType is PlayerStaff) return playerOffset;
         return baseOffset;
     }

@@ -11,7 +11,7 @@ sealed class PlayerPager : PageSource<ZalsaTia.GameObjects.Player> {
     this.players = players;
   }
 
-  public int GetOffset() {
+  public override int SizeData() {
     return this.offset;
   }
 
@@ -19,8 +19,8 @@ sealed class PlayerPager : PageSource<ZalsaTia.GameObjects.Player> {
   /// Builds a new list each call. Indices at or past players.Count are skipped, so the last page
   /// can be short and a start past the end gives an empty list.
   /// </summary>
-  public IList<ZalsaTia.GameObjects.Player>
-  GetRange(int index, int count) {
+  public override IList<ZalsaTia.GameObjects.Player>
+  Pull(int index, int count) {
     List<ZalsaTia.GameObjects.Player> page =
       new List<ZalsaTia.GameObjects.Player>();
 

@@ -208,7 +208,7 @@ internal static class ProcessMemory
 	/// second time at pointer + offset. Byte 1 of the string holds the character count and the
 	/// UTF-16 text starts 4 bytes in, so at most 255 characters (510 bytes) are read.
 	/// </summary>
-	public static string ReadString(int address, int? offset)
+	public static string ReadString(int address, int? offset = null)
 	{
 		int stringAddress = address;
 		if (!offset.HasValue)

@@ -32,11 +32,11 @@ internal static class RowOrdering {
         }
 
         OrderedEnumerableRowCollection<TRow> ordered = null;
-        NORVATEC_CORE.Dyn.Parsing.SimpleTokenizer tokenizer = new NORVATEC_CORE.Dyn.Parsing.SimpleTokenizer(orderExpression);
+        FMRTE_CORE.Dyn.Parsing.SimpleTokenizer tokenizer = new FMRTE_CORE.Dyn.Parsing.SimpleTokenizer(orderExpression);
         do {
             string columnName = tokenizer.ReadIdentity();
             if (columnName.Length == 0) {
-                throw new NORVATEC_CORE.Dyn.Parsing.ParserException(tokenizer.Position, tokenizer.Expression,
+                throw new FMRTE_CORE.Dyn.Parsing.ParserException(tokenizer.Position, tokenizer.Expression,
                     StringResolver.ResolveString(982734836));
             }
 
@@ -45,7 +45,7 @@ internal static class RowOrdering {
             int columnIndex = columns.IndexOf(columnName);
             if (columnIndex < 0) {
                 throw new
-                    NORVATEC_CORE.Dyn.Parsing.ParserException(tokenizer.Position, tokenizer.Expression,
+                    FMRTE_CORE.Dyn.Parsing.ParserException(tokenizer.Position, tokenizer.Expression,
                         StringResolver.ResolveString(982734864) + columnName +
                         StringResolver.ResolveString(982734879));
             }

@@ -63,4 +63,10 @@ internal sealed class SByteFlags
     {
         this.flagE = a;
     }
+
+    public sbyte Consistency { get { return this.flagA; } }
+    public sbyte Dirtiness { get { return this.flagB; } }
+    public sbyte ImportantMatches { get { return this.flagC; } }
+    public sbyte InjuryProness { get { return this.flagD; } }
+    public sbyte Versatility { get { return this.flagE; } }
 }

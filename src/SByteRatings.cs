@@ -103,4 +103,13 @@ internal sealed class SByteRatings
     {
         this.ratingEight = a;
     }
+
+    public sbyte Adaptability { get { return this.ratingOne; } }
+    public sbyte Ambition { get { return this.ratingTwo; } }
+    public sbyte Controversy { get { return this.ratingEight; } }
+    public sbyte Loyalty { get { return this.ratingThree; } }
+    public sbyte Pressure { get { return this.ratingFour; } }
+    public sbyte Professional { get { return this.ratingFive; } }
+    public sbyte Sportsmanship { get { return this.ratingSix; } }
+    public sbyte Temperament { get { return this.ratingSeven; } }
 }

@@ -70,7 +70,7 @@ sealed class SByteValue : TypedValue {
   /// <summary>
   /// The copy carries both the value and its value type.
   /// </summary>
-  public override TypedValue __n315edb9a6d205dbef2b70dc0() {
+  public override TypedValue Clone() {
     SByteValue copy = new SByteValue();
     copy.SetValue(this.current);
     copy.SetValueType(this.GetValueType());

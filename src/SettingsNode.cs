@@ -1,6 +1,4 @@
 using System.Xml.Serialization;
-using ZalsaTia.Loaders;
-using ZalsaTia.Utils;
 
 /// <summary>
 /// Settings entry. The reference fields and arrays stay null until their setters run.

@@ -1,6 +1,4 @@
 using System.Xml.Serialization;
-using ZalsaTia.Loaders;
-using ZalsaTia.Utils;
 
 /// <summary>
 /// Ten independent signed-byte slots, each holding -128..127 and starting at zero.
@@ -80,4 +78,15 @@ internal sealed class SignedByteSlots
     public void SetSlot9(sbyte value)
     { slot9 = value; }
     #endregion
+
+    public sbyte Acceleration { get { return slot0; } }
+    public sbyte Agility { get { return slot1; } }
+    public sbyte Balance { get { return slot2; } }
+    public sbyte Jumping { get { return slot3; } }
+    public sbyte LeftFoot { get { return slot4; } }
+    public sbyte NaturalFitness { get { return slot5; } }
+    public sbyte Pace { get { return slot6; } }
+    public sbyte RightFoot { get { return slot7; } }
+    public sbyte Stamina { get { return slot8; } }
+    public sbyte Strength { get { return slot9; } }
 }

@@ -131,4 +131,18 @@ internal sealed class SignedSlotStore
 	{
 		_slot14 = value;
 	}
+	public sbyte Corners { get { return _slot01; } }
+	public sbyte Crossing { get { return _slot02; } }
+	public sbyte Dribbling { get { return _slot03; } }
+	public sbyte Finishing { get { return _slot04; } }
+	public sbyte FirstTouch { get { return _slot05; } }
+	public sbyte Freekicks { get { return _slot06; } }
+	public sbyte Heading { get { return _slot07; } }
+	public sbyte LongShots { get { return _slot08; } }
+	public sbyte Longthrows { get { return _slot09; } }
+	public sbyte Marking { get { return _slot10; } }
+	public sbyte Passing { get { return _slot11; } }
+	public sbyte PenaltyTaking { get { return _slot12; } }
+	public sbyte Tackling { get { return _slot13; } }
+	public sbyte Technique { get { return _slot14; } }
 }

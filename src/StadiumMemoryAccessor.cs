@@ -29,7 +29,7 @@ internal sealed class StadiumMemoryAccessor
             pack.SetWord2((uint)(this.stadium.MemoryAddress + a));
             // The mask keeps rotation counts between 0 and 31. For example, address 1000 gives
             // 1000 & 31 = 8, a rotation of 8 bits.
-            pack.SetWord2(BitOperations.@and(pack.GetWord2(), 31u));
+            pack.SetWord2(BitOperations.@and(pack.GetWord2(), 31));
             pack.SetWord0(BitOperations.rol(pack.GetWord0(), (int)pack.GetWord2LowByte()));
             pack.SetWord0(BitOperations.xor(pack.GetWord0(), 1663554451u));
             pack.SetWord0(BitOperations.rol(pack.GetWord0(), 30));
@@ -44,7 +44,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack2 = default(RegisterPack);
             pack2.SetWord1((uint)b);
             pack2.SetWord2((uint)(this.stadium.MemoryAddress + a));
-            pack2.SetWord2(BitOperations.@and(pack2.GetWord2(), 31u));
+            pack2.SetWord2(BitOperations.@and(pack2.GetWord2(), 31));
             // Mode1 uses the address only in its first step and ends with a second xor instead.
             pack2.SetWord1(BitOperations.ror(pack2.GetWord1(), (int)pack2.GetWord2LowByte()));
             pack2.SetWord1(BitOperations.xor(pack2.GetWord1(), 1007832710u));
@@ -59,7 +59,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack3 = default(RegisterPack);
             pack3.SetWord2((uint)(this.stadium.MemoryAddress + a));
             pack3.SetWord0((uint)b);
-            pack3.SetWord2(BitOperations.@and(pack3.GetWord2(), 31u));
+            pack3.SetWord2(BitOperations.@and(pack3.GetWord2(), 31));
             // Mode2 uses only nots and rotations, with no constant.
             pack3.SetWord0(BitOperations.@not(pack3.GetWord0()));
             pack3.SetWord0(BitOperations.rol(pack3.GetWord0(), (int)pack3.GetWord2LowByte()));
@@ -74,7 +74,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack4 = default(RegisterPack);
             pack4.SetWord2((uint)(this.stadium.MemoryAddress + a));
             pack4.SetWord1((uint)b);
-            pack4.SetWord2(BitOperations.@and(pack4.GetWord2(), 31u));
+            pack4.SetWord2(BitOperations.@and(pack4.GetWord2(), 31));
             pack4.SetWord1(BitOperations.xor(pack4.GetWord1(), 261271218u));
             // Mode3 uses the address only in its final rotation.
             pack4.SetWord1(BitOperations.ror(pack4.GetWord1(), 25));
@@ -97,7 +97,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack = default(RegisterPack);
             pack.SetWord0(ProcessMemory.ReadUInt32(this.stadium.MemoryAddress + a));
             pack.SetWord2((uint)(this.stadium.MemoryAddress + a));
-            pack.SetWord2(BitOperations.@and(pack.GetWord2(), 31u));
+            pack.SetWord2(BitOperations.@and(pack.GetWord2(), 31));
             // The rotation by the address key comes first, reversing the last write step.
             pack.SetWord0(BitOperations.rol(pack.GetWord0(), (int)pack.GetWord2LowByte()));
             pack.SetWord0(BitOperations.@not(pack.GetWord0()));
@@ -111,7 +111,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack2 = default(RegisterPack);
             pack2.SetWord1(ProcessMemory.ReadUInt32(this.stadium.MemoryAddress + a));
             pack2.SetWord2((uint)(this.stadium.MemoryAddress + a));
-            pack2.SetWord2(BitOperations.@and(pack2.GetWord2(), 31u));
+            pack2.SetWord2(BitOperations.@and(pack2.GetWord2(), 31));
             // The final xor of the write is undone first.
             pack2.SetWord1(BitOperations.xor(pack2.GetWord1(), 1617218104u));
             pack2.SetWord1(BitOperations.@not(pack2.GetWord1()));
@@ -125,7 +125,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack3 = default(RegisterPack);
             pack3.SetWord2((uint)(this.stadium.MemoryAddress + a));
             pack3.SetWord0(ProcessMemory.ReadUInt32(this.stadium.MemoryAddress + a));
-            pack3.SetWord2(BitOperations.@and(pack3.GetWord2(), 31u));
+            pack3.SetWord2(BitOperations.@and(pack3.GetWord2(), 31));
             pack3.SetWord0(BitOperations.@not(pack3.GetWord0()));
             // A left rotation by 7 undoes the write's right rotation by 7.
             pack3.SetWord0(BitOperations.rol(pack3.GetWord0(), 7));
@@ -139,7 +139,7 @@ internal sealed class StadiumMemoryAccessor
             RegisterPack pack4 = default(RegisterPack);
             pack4.SetWord2((uint)(this.stadium.MemoryAddress + a));
             pack4.SetWord1(ProcessMemory.ReadUInt32(this.stadium.MemoryAddress + a));
-            pack4.SetWord2(BitOperations.@and(pack4.GetWord2(), 31u));
+            pack4.SetWord2(BitOperations.@and(pack4.GetWord2(), 31));
             // Undoes the address rotation that the write applied last.
             pack4.SetWord1(BitOperations.rol(pack4.GetWord1(), (int)pack4.GetWord2LowByte()));
             pack4.SetWord1(BitOperations.@not(pack4.GetWord1()));

@@ -2,8 +2,6 @@ using System;
 using ZalsaTia.Converters;
 using ZalsaTia.GameObjects;
 using FMRTE_Core.Managers;
-using ZalsaTia.Managers;
-using ZalsaTia.GameObjects.Collections;
 /// <summary>
 /// Swaps two staff members' club and national team posts. Each staff member's team, club, job,
 /// national team and nation job is copied into fields before anything changes. The swap steps read

@@ -68,7 +68,7 @@ internal sealed class UIntValue : TypedValue
     /// <summary>
     /// Copies both the number and the declared value type, so the clone reports the same type.
     /// </summary>
-    public override TypedValue __n315edb9a6d205dbef2b70dc0()
+    public override TypedValue Clone()
     {
         UIntValue copy = new UIntValue();
         copy.SetUIntValue(this.value);

@@ -4,24 +4,24 @@ using System;using System.Collections;using System.Collections.Generic;using Sys
 /// holding that build's memory layout.
 /// </summary>
 class VersionMatcher:GameContext{List<string>allowedVersions;bool versionMatched;string versionLabel;MessageProcessor dataLoader;public VersionMatcher(){
-// The loader is created here, so DataLoader() is set before HasValidBuildDate or IsCounterPresent
+// The loader is created here, so GetProcessor() is set before HasValidBuildDate or IsCounterPresent
 // read through it. The accepted-version list starts with a single entry.
-SetDataLoader(new GameDataLoader());SetAllowedVersions(new List<string>());AllowedVersions().Add(StringResolver.ResolveString(982716328));}public List<string>AllowedVersions(){return allowedVersions;}public void
+SetDataLoader(new GameDataLoader());SetAllowedVersions(new List<string>());GetVersionNames().Add(StringResolver.ResolveString(982716328));}public override List<string>GetVersionNames(){return allowedVersions;}public void
 SetAllowedVersions(List<string>a){allowedVersions=a;}public bool IsExperimental(){return false;}public bool VersionMatched(){return versionMatched;}public
-void SetVersionMatched(bool a){versionMatched=a;}public ScanMode ProviderKind(){return ScanMode.Standard;}public string VersionLabel(){return versionLabel;}
+void SetVersionMatched(bool a){versionMatched=a;}public override ScanMode GetPriority(){return ScanMode.Standard;}public override string GetDisplayName(){return versionLabel;}
 /// <summary>
 /// Only Strict validation compares the process version with AllowedVersions, case-sensitively under
 /// the invariant culture; any other mode accepts every process. The label is the version text with
 /// each 'f' turned into a space, plus a fixed suffix. A build date read through LinkSlot12 passes
 /// only for years 2009 to 2199, and the counter at SeventhCounter must be above zero.
 /// </summary>
-public void SetVersionLabel(string a){versionLabel=a;}public string GetDefaultLabel(){return StringResolver.ResolveString(982729207);}public bool IsDemo(){return false;}public MessageProcessor DataLoader
-(){return dataLoader;}void SetDataLoader(MessageProcessor a){dataLoader=a;}public bool MatchProcessVersion(GameProcess a,ValidationMode b){if(b==ValidationMode.Strict){bool c=false;foreach(string d in
-AllowedVersions()){ if(a.VersionDescription.Equals(d,StringComparison.InvariantCulture)) c=true;}if(!c)return false;}SetVersionLabel(a.
-VersionDescription.Replace('f',' ')+StringResolver.ResolveString(982716348));return true;}public bool HasValidBuildDate(){DateTime a=ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress+DataLoader
-().LinkSlot12.RelativeOffset);if(a.Year<=2008||a.Year>=2200)return false;return true;}public bool IsCounterPresent(){int a=ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress+DataLoader
+public void SetVersionLabel(string a){versionLabel=a;}public string GetDefaultLabel(){return StringResolver.ResolveString(982729207);}public bool IsDemo(){return false;}public override MessageProcessor GetProcessor
+(){return dataLoader;}void SetDataLoader(MessageProcessor a){dataLoader=a;}public override bool MatchVersion(GameProcess a,ValidationMode b){if(b==ValidationMode.Strict){bool c=false;foreach(string d in
+GetVersionNames()){ if(a.VersionDescription.Equals(d,StringComparison.InvariantCulture)) c=true;}if(!c)return false;}SetVersionLabel(a.
+VersionDescription.Replace('f',' ')+StringResolver.ResolveString(982716348));return true;}public override bool HasValidBuildDate(){DateTime a=ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress+GetProcessor
+().LinkSlot12.RelativeOffset);if(a.Year<=2008||a.Year>=2200)return false;return true;}public override bool HasLoadedPlayers(){int a=ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress+GetProcessor
 ().SeventhCounter);if(a>0)return true;return false;}sealed class GameDataLoader:MessageProcessor{private static Predicate<Player>hasLanguagesFilter;private
-static Predicate<Team>hasStadiumFilter;private List<long>foundAddresses=new List<long>();internal GameDataLoader(){__ne7f93003f7419eeceebaf152();StandingOffsets.BaseAddressA=31851812;StandingOffsets.BaseAddressB=42523764;FifthCounter=-1;
+static Predicate<Team>hasStadiumFilter;private List<long>foundAddresses=new List<long>();internal GameDataLoader(){Reset();StandingOffsets.BaseAddressA=31851812;StandingOffsets.BaseAddressB=42523764;FifthCounter=-1;
 // Several setup calls repeat with different variants (ByteOffsetTable B, then A, then B;
 // MemoryLayout V2, then V1). Keep the sequence as written, because the values left in each table
 // depend on which call comes last.
@@ -58,7 +58,7 @@ LinkSlot24.RelativeOffset=50455844+a;LinkSlot24.UseBaseAddress=true;LinkSlot24.I
 OffsetTable4.PrimaryRecordKind=ScanMode3.Secondary;OffsetTable4.SecondaryRecordKind=ScanMode3.Secondary;OffsetTable2.PrimaryVersion=ScanMode3.Secondary;ExtraOffsets.defaultScanMode=ScanMode3.Secondary;
 // The filter list is cleared before Person is added, so repeated calls leave Person as its only
 // kind. HasPending always reports work.
-MemoryOffsets2.CurrentEdition=ScanMode3.Secondary;StandingOffsets.platformFlag=ScanMode3.Secondary;}internal override void __ne7f93003f7419eeceebaf152(){box.Clear();box.Add(FilterKind.Person);}internal override bool
+MemoryOffsets2.CurrentEdition=ScanMode3.Secondary;StandingOffsets.platformFlag=ScanMode3.Secondary;}internal override void Reset(){pendingItems.Clear();pendingItems.Add(FilterKind.Person);}internal override bool
 HasPending(){return true;}internal override void OnStateRestored(MemoryScanner a){try{if(global::DataLoader.Players!=null){List<Player>m=global::DataLoader.Players;if
 (hasLanguagesFilter==null ){ hasLanguagesFilter=new Predicate<Player>(HasLanguages);}Player b =m.Find(hasLanguagesFilter);if( b!=null){int c=ProcessMemory.ReadInt32(b.
 Languages.First().Language.MemoryAddress);LinkSlot18.Address=c;}if(b==null||b.CityOfBirth==null ){b=global::DataLoader.Players.Find(delegate(Player n){return n.CityOfBirth!=null;}); }

@@ -24,7 +24,7 @@ sealed internal class VersionProfile : GameContext
 		GetVersionNames().Add(StringResolver.ResolveString(982716405));
 	}
 	#region Getter and Setter Methods
-	public List<string> GetVersionNames()
+	public override List<string> GetVersionNames()
 	{
 		return this.versionNames;
 	}
@@ -44,11 +44,11 @@ sealed internal class VersionProfile : GameContext
 	{
 		this.isFound = found;
 	}
-	public ScanMode GetPriority()
+	public override ScanMode GetPriority()
 	{
 		return ScanMode.ProcessBased;
 	}
-	public string GetDisplayName()
+	public override string GetDisplayName()
 	{
 		return this.displayName;
 	}
@@ -64,7 +64,7 @@ sealed internal class VersionProfile : GameContext
 	{
 		return false;
 	}
-	public MessageProcessor GetProfile()
+	public override MessageProcessor GetProcessor()
 	{
 		return this.profile;
 	}
@@ -80,7 +80,7 @@ sealed internal class VersionProfile : GameContext
 	/// other mode accepts without checking. In both cases the display name becomes the version with
 	/// 'f' replaced by a space.
 	/// </summary>
-	public bool MatchVersion(GameProcess gameProcess, ValidationMode mode)
+	public override bool MatchVersion(GameProcess gameProcess, ValidationMode mode)
 	{
 		if (mode == ValidationMode.Live)
 		{
@@ -100,10 +100,10 @@ sealed internal class VersionProfile : GameContext
 		this.SetDisplayName(gameProcess.VersionDescription.Replace('f', ' '));
 		return true;
 	}
-	public bool HasValidBuildDate()
+	public override bool HasValidBuildDate()
 	{
 		DateTime buildDate;
-		buildDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + this.GetProfile().LinkSlot12.RelativeOffset);
+		buildDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().LinkSlot12.RelativeOffset);
 		// Accepts only years 2009 through 2199: 0x7d8 is 2008 and 0x898 is 2200, and both are
 		// excluded. A year outside this window makes GameLocator report VersionNotReady.
 		if ((buildDate.Year <= 0x7d8) || (buildDate.Year >= 0x898))
@@ -113,10 +113,10 @@ sealed internal class VersionProfile : GameContext
 		return true;
 	}
 
-	public bool HasLoadedPlayers()
+	public override bool HasLoadedPlayers()
 	{
 		// The count is read at SeventhCounter, which is also the base for the build date offset.
-		int playerCount = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + this.GetProfile().SeventhCounter);
+		int playerCount = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().SeventhCounter);
 		if (playerCount > 0)
 		{
 			return true;
@@ -130,7 +130,7 @@ sealed internal class VersionProfile : GameContext
 	{
 		internal ScanProfile()
 		{
-			this.InitializeFilters();
+			this.Reset();
 			// These calls run in sequence, and several tables are set more than once, such as
 			// ScanModeSettings, LayoutSizes, MemoryOffsets and ByteOffsetTable. Later calls
 			// overwrite earlier ones, so reordering them changes the final layout.
@@ -274,10 +274,10 @@ sealed internal class VersionProfile : GameContext
 		/// <summary>
 		/// Only the Extended filter is active for this profile.
 		/// </summary>
-		internal override void InitializeFilters()
+		internal override void Reset()
 		{
-			this.FilterKinds.Clear();
-			this.FilterKinds.Add(FilterKind.Extended);
+			this.pendingItems.Clear();
+			this.pendingItems.Add(FilterKind.Extended);
 		}
 
 		internal override bool HasPending()

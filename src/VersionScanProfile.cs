@@ -23,10 +23,10 @@ internal sealed class VersionScanProfile : GameContext
 		SetSupportedVersions(new List<string>());
 		// Only one version string is registered, so strict matching accepts just that string,
 		// ignoring case.
-		SupportedVersions().Add(StringResolver.ResolveString(982724677));
+		GetVersionNames().Add(StringResolver.ResolveString(982724677));
 	}
 
-	public List<string> SupportedVersions()
+	public override List<string> GetVersionNames()
 	{
 		return supportedVersions;
 	}
@@ -51,12 +51,12 @@ internal sealed class VersionScanProfile : GameContext
 		enabled = value;
 	}
 
-	public ScanMode ScanKind()
+	public override ScanMode GetPriority()
 	{
 		return ScanMode.Standard;
 	}
 
-	public string VersionName()
+	public override string GetDisplayName()
 	{
 		return versionName;
 	}
@@ -76,7 +76,7 @@ internal sealed class VersionScanProfile : GameContext
 		return false;
 	}
 
-	public MessageProcessor Offsets()
+	public override MessageProcessor GetProcessor()
 	{
 		return offsets;
 	}
@@ -86,14 +86,14 @@ internal sealed class VersionScanProfile : GameContext
 		offsets = value;
 	}
 
-	public bool MatchVersion(GameProcess process, ValidationMode mode)
+	public override bool MatchVersion(GameProcess process, ValidationMode mode)
 	{
 		// Only strict mode compares versions. Any other mode accepts every process and still sets
 		// VersionName.
 		if (mode == ValidationMode.Strict)
 		{
 			bool found = false;
-			foreach (string version in SupportedVersions())
+			foreach (string version in GetVersionNames())
 			{
 				// The comparison uses the current culture, so the result can depend on the
 				// machine's culture settings.
@@ -113,9 +113,9 @@ internal sealed class VersionScanProfile : GameContext
 		return true;
 	}
 
-	public bool IsDateValid()
+	public override bool HasValidBuildDate()
 	{
-		DateTime gameDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + Offsets().LinkSlot12.RelativeOffset);
+		DateTime gameDate = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().LinkSlot12.RelativeOffset);
 		// Only years 2009 through 2199 pass. Any other date read from memory is treated as not yet
 		// loaded.
 		if (gameDate.Year <= 2008 || gameDate.Year >= 2200)
@@ -125,9 +125,9 @@ internal sealed class VersionScanProfile : GameContext
 		return true;
 	}
 
-	public bool HasActiveSave()
+	public override bool HasLoadedPlayers()
 	{
-		int saveValue = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + Offsets().SeventhCounter);
+		int saveValue = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().SeventhCounter);
 		// Only a positive counter counts as an active save. Zero or a negative value does not.
 		if (saveValue > 0)
 		{
@@ -144,7 +144,7 @@ internal sealed class VersionScanProfile : GameContext
 		{
 			// These calls act on static types that every profile shares, and several of them run
 			// twice. Keep the sequence, since later calls can override earlier ones.
-			InitializeFilters();
+			Reset();
 			StandingOffsets.BaseAddressA = 31851812;
 			StandingOffsets.BaseAddressB = 42523764;
 			FifthCounter = -1;
@@ -282,10 +282,10 @@ internal sealed class VersionScanProfile : GameContext
 			OffsetTable2.PrimaryVersion = ScanMode3.Modern;
 		}
 
-		internal override void InitializeFilters()
+		internal override void Reset()
 		{
-			Filters.Clear();
-			Filters.Add(FilterKind.Standard);
+			pendingItems.Clear();
+			pendingItems.Add(FilterKind.Standard);
 		}
 
 		internal override bool HasPending()

@@ -29,10 +29,10 @@ internal sealed class VersionValidator : GameContext
   {
     this.set_Scanner(new VersionValidator.OffsetScanner());
     this.set_VersionFilters(new List<string>());
-    this.get_VersionFilters().Add(StringResolver.ResolveString(982724657));
+    this.GetVersionNames().Add(StringResolver.ResolveString(982724657));
   }
 
-  public List<string> get_VersionFilters()
+  public override List<string> GetVersionNames()
   {
     return this._versionFilters;
   }
@@ -57,12 +57,12 @@ internal sealed class VersionValidator : GameContext
     this._isCompatible = value;
   }
 
-  public ScanMode get_Platform()
+  public override ScanMode GetPriority()
   {
     return ScanMode.Standard;
   }
 
-  public string get_CurrentVersion()
+  public override string GetDisplayName()
   {
     return this._currentVersion;
   }
@@ -72,7 +72,7 @@ internal sealed class VersionValidator : GameContext
     this._currentVersion = value;
   }
 
-  public string GetDisplayName()
+  public string GetProfileLabel()
   {
     return StringResolver.ResolveString(982729207);
   }
@@ -82,7 +82,7 @@ internal sealed class VersionValidator : GameContext
     return false;
   }
 
-  public MessageProcessor get_Scanner()
+  public override MessageProcessor GetProcessor()
   {
     return this._scanner;
   }
@@ -97,12 +97,12 @@ internal sealed class VersionValidator : GameContext
   /// other mode accepts any process. On acceptance, every 'f' in the description becomes a space,
   /// so the stored version keeps the same length.
   /// </summary>
-  public bool IsVersionAllowed(GameProcess gameProcess, ValidationMode mode)
+  public override bool MatchVersion(GameProcess gameProcess, ValidationMode mode)
   {
     if (mode == ValidationMode.Strict)
     {
       bool FMVersionAMatch = false;
-      foreach (string descriptionsFilter in this.get_VersionFilters())
+      foreach (string descriptionsFilter in this.GetVersionNames())
       {
         if (gameProcess.VersionDescription.Equals(descriptionsFilter, StringComparison.InvariantCulture))
           FMVersionAMatch = true;
@@ -114,18 +114,18 @@ internal sealed class VersionValidator : GameContext
     return true;
   }
 
-  public bool IsBuildDateValid()
+  public override bool HasValidBuildDate()
   {
     // LinkSlot12 is set by the scanner to SeventhCounter + 76, so this reads just past the
     // counter. Only years 2009 through 2199 count as valid.
-    DateTime date = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + this.get_Scanner().LinkSlot12.RelativeOffset);
+    DateTime date = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().LinkSlot12.RelativeOffset);
     return date.Year > 2008 && date.Year < 2200;
   }
 
-  public bool IsCounterActive()
+  public override bool HasLoadedPlayers()
   {
     // Zero or a negative value counts as inactive.
-    return ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + this.get_Scanner().SeventhCounter) > 0;
+    return ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + this.GetProcessor().SeventhCounter) > 0;
   }
 
   /// <summary>
@@ -138,7 +138,7 @@ internal sealed class VersionValidator : GameContext
       // The calls run strictly in order, and several tables are loaded more than once
       // (ScanModeSettings, LayoutSizes, MemoryOffsets, ByteOffsetTable B then A then B,
       // MemoryLayout V2 then V1). Reordering them can change which values remain.
-      this.InitializeFoundPatterns();
+      this.Reset();
       StandingOffsets.BaseAddressA = 31851812;
       StandingOffsets.BaseAddressB = 42523764;
       this.FifthCounter = -1;
@@ -282,10 +282,10 @@ internal sealed class VersionValidator : GameContext
     /// <summary>
     /// Leaves exactly one filter kind. It runs first in the constructor.
     /// </summary>
-    internal override void InitializeFoundPatterns()
+    internal override void Reset()
     {
-      this.FilterKinds.Clear();
-      this.FilterKinds.Add(FilterKind.Standard);
+      this.pendingItems.Clear();
+      this.pendingItems.Add(FilterKind.Standard);
     }
 
     internal override bool HasPending()

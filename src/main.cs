@@ -212,10 +212,10 @@ internal sealed class GameProfile : GameContext {
         SetOffsets(new GameProfile.DefaultOffsets());
         SetVersionFilters(new System.Collections.Generic.List<string>());
         // Strict matching accepts exactly the strings in this list, and it starts with one entry.
-        VersionFilters().Add(StringResolver.ResolveString(982716365));
+        GetVersionNames().Add(StringResolver.ResolveString(982716365));
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public System.Collections.Generic.List<string> VersionFilters() {
+    public override System.Collections.Generic.List<string> GetVersionNames() {
         return versionFilters;
     }
     [System.Runtime.CompilerServices.SpecialName]
@@ -235,17 +235,17 @@ internal sealed class GameProfile : GameContext {
         isLoaded = loaded;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public ScanMode Kind() {
+    public override ScanMode GetPriority() {
         return ScanMode.Standard;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public string VersionName() {
+    public override string GetDisplayName() {
         return versionName;
     }
     public void SetVersionName(string name) {
         versionName = name;
     }
-    public string GetDisplayName() {
+    public string GetProfileLabel() {
         return StringResolver.ResolveString(982729207);
     }
     [System.Runtime.CompilerServices.SpecialName]
@@ -253,18 +253,18 @@ internal sealed class GameProfile : GameContext {
         return false;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public MessageProcessor Offsets() {
+    public override MessageProcessor GetProcessor() {
         return offsets;
     }
     private void SetOffsets(MessageProcessor processor) {
         offsets = processor;
     }
-    public bool TryMatchVersion(ZalsaTia.ProcessFunctions.GameProcess process, ValidationMode mode) {
+    public override bool MatchVersion(ZalsaTia.ProcessFunctions.GameProcess process, ValidationMode mode) {
         // Only Strict mode checks the filters. Any other mode accepts every process and still
         // records its version name.
         if (mode == ValidationMode.Strict) {
             bool matched = false;
-            foreach (string filter in VersionFilters()) {
+            foreach (string filter in GetVersionNames()) {
                 // The match is exact and case-sensitive. The loop does not stop at the first hit,
                 // so a duplicate filter only costs another comparison.
                 if (process.VersionDescription.Equals(filter, System.StringComparison.InvariantCulture)) {
@@ -280,8 +280,8 @@ internal sealed class GameProfile : GameContext {
         SetVersionName(process.VersionDescription.Replace('f', ' '));
         return true;
     }
-    public bool HasValidDate() {
-        System.DateTime date = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + Offsets().LinkSlot12.RelativeOffset);
+    public override bool HasValidBuildDate() {
+        System.DateTime date = ProcessMemory.ReadDate(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().LinkSlot12.RelativeOffset);
         // Only years 2009 to 2199 inclusive count as valid. An unread or zeroed date has year 1
         // and fails here.
         if (date.Year <= 2008 || date.Year >= 2200) {
@@ -289,8 +289,8 @@ internal sealed class GameProfile : GameContext {
         }
         return true;
     }
-    public bool HasValidSeasonData() {
-        int value = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + Offsets().SeventhCounter);
+    public override bool HasLoadedPlayers() {
+        int value = ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + GetProcessor().SeventhCounter);
         // Zero and negative values both mean no season data.
         if (value > 0) {
             return true;
@@ -302,7 +302,7 @@ internal sealed class GameProfile : GameContext {
         private static System.Predicate<ZalsaTia.GameObjects.Player> cityOfBirthFilter;
         private static System.Predicate<ZalsaTia.GameObjects.Team> stadiumFilter;
         internal DefaultOffsets() {
-            ResetFilters();
+            Reset();
             // Set before the table calls below, which may read or replace them.
             StandingOffsets.BaseAddressA = 31851812;
             StandingOffsets.BaseAddressB = 42523764;
@@ -449,9 +449,9 @@ internal sealed class GameProfile : GameContext {
         /// <summary>
         /// Called first in the constructor, so only Persons is ever listed after construction.
         /// </summary>
-        internal override void ResetFilters() {
-            FilterKinds.Clear();
-            FilterKinds.Add(FilterKind.Persons);
+        internal override void Reset() {
+            pendingItems.Clear();
+            pendingItems.Add(FilterKind.Persons);
         }
         /// <summary>
         /// Always reports pending work.

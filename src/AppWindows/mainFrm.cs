@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.Windows;
-using System.Windows.Controls;
 using System.Security.Cryptography;
-using System.Windows.Media.Effects;
 using System.Xml.XPath;
 using System.Text;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 
 using MonoMac.AppKit;
 using MonoMac.Foundation;
@@ -46,10 +45,10 @@ namespace FMRTE_MacOS
 
         /// <summary>
         /// Returns -2 when MainWindow is unset and -1 if the alert throws. Otherwise it returns the
-        /// RunModal code for ok (first button) or cancel (second). Unlike Show, it runs on the
+        /// RunModal code for ok (first button) or NO (second). Unlike Show, it runs on the
         /// calling thread.
         /// </summary>
-        public static int ShowDialog(string msg, string ok, string cancel)
+        public static int ShowDialog(string msg, string title, string ok)
         {
             try
             {
@@ -58,10 +57,10 @@ namespace FMRTE_MacOS
 
                 NSAlert box = new NSAlert();
                 box.InformativeText = msg;
-                box.MessageText = "galmeTo";
+                box.MessageText = title;
 
                 box.AddButton(ok);
-                box.AddButton(cancel);
+                box.AddButton("NO");
                 return box.RunModal();
             }
             catch (Exception)

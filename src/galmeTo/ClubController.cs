@@ -8,12 +8,9 @@ using MonoMac.WebKit;
 using MonoMac.Foundation;
 using FMRTE_Core.Database;
 using FMRTE_MacOS;
-using FMRTE_Core.Database.SaveGame.Objects;
 using MonoMac.AppKit;
 using FMRTE_Core.Managers;
 using ZalsaTia.ActionsCenter;
-using ZalsaTia.SaveGame_Manager;
-using ZalsaTia.SaveGame_Manager.Structs;
 
 namespace galmeTo
 {
@@ -286,7 +283,7 @@ namespace galmeTo
                 // Each option's value is the enum name, so Enum.TryParse in save() turns the
                 // selection back into a ClubStatus.
                 foreach (ClubStatus status in Enum.GetValues(typeof(ClubStatus))) {
-                    string statusStr = StringUtilities.UpperCaseSplit (status.ToString (), true);
+                    string statusStr = StringUtilities.UpperCaseSplit (status.ToString (), " ");
                     opt.Append (string.Format ("<option value={0}>{1}</option>", status, statusStr));
                 }
 
@@ -462,7 +459,7 @@ namespace galmeTo
                 // The balance symbol comes from the app settings. The transfer currency label
                 // comes from the currency converter.
                 executarJS ("document.getElementById(\"balanceCurrency\").innerHTML = \"" + AppPaths.Settings.Currency.Symbol + "\";");
-                executarJS ("document.getElementById(\"remTransferCurrency\").innerHTML = \"" + StringUtilities.UpperCaseSplit (CurrencyConverter.GetCurrentCurrencySymb (true), true) + "\";");
+                executarJS ("document.getElementById(\"remTransferCurrency\").innerHTML = \"" + StringUtilities.UpperCaseSplit (CurrencyConverter.GetCurrentCurrencySymb (true), " ") + "\";");
             } catch (Exception e) {
                 MessageBox.Show (Properties.Resources.ErrorLoadingFinances, e.Message);
             }

@@ -351,23 +351,23 @@ namespace galmeTo {
 			try {
 				Currency currentCurrency = AppPaths.Settings.Currency;
 				
-				// Any currency name other than GBP or USD shows Euro as checked. Each item is
+				// Any currency name other than Pound or Dollar shows Euro as checked. Each item is
 				// null-checked because it may not be wired.
-				if (currentCurrency.Name.Equals("EURO")) {
+				if (currentCurrency.Name.Equals("Euro")) {
 					if (AppDelegate.GetInstance().menuEuro != null) 
 						AppDelegate.GetInstance().menuEuro.State = NSCellStateValue.On;
 					if (AppDelegate.GetInstance().menuDollar != null) 
 						AppDelegate.GetInstance().menuDollar.State = NSCellStateValue.Off;
 					if (AppDelegate.GetInstance().menuPound != null)  
 						AppDelegate.GetInstance().menuPound.State = NSCellStateValue.Off;
-				} else if (currentCurrency.Name.Equals("GBP")) {
+				} else if (currentCurrency.Name.Equals("Pound")) {
 					if (AppDelegate.GetInstance().menuEuro != null) 
 						AppDelegate.GetInstance().menuEuro.State = NSCellStateValue.Off;
 					if (AppDelegate.GetInstance().menuDollar != null) 
 						AppDelegate.GetInstance().menuDollar.State = NSCellStateValue.Off;
 					if (AppDelegate.GetInstance().menuPound != null)  
 						AppDelegate.GetInstance().menuPound.State = NSCellStateValue.On;
-				} else if (currentCurrency.Name.Equals("USD")) { 
+				} else if (currentCurrency.Name.Equals("Dollar")) { 
 					if (AppDelegate.GetInstance().menuEuro != null) 
 						AppDelegate.GetInstance().menuEuro.State = NSCellStateValue.Off;
 					if (AppDelegate.GetInstance().menuDollar != null) 
@@ -449,7 +449,7 @@ namespace galmeTo {
 			try {
 				// Applied only when the name exists in Currencies; otherwise nothing changes and
 				// nothing is saved.
-				Currency curr = AppPaths.Settings.Currencies.Find(c => c.Name.Equals("EURO"));
+				Currency curr = AppPaths.Settings.Currencies.Find(c => c.Name.Equals("Euro"));
 				if (curr != null) {
 					AppPaths.Settings.Currency = curr;
 					AppPaths.Settings.Save();
@@ -463,7 +463,7 @@ namespace galmeTo {
 		[Export("menuCurrencyPound:")]
 		void menuCurrencyPound(NSObject sender) {
 			try {
-				Currency curr = AppPaths.Settings.Currencies.Find(c => c.Name.Equals("GBP"));
+				Currency curr = AppPaths.Settings.Currencies.Find(c => c.Name.Equals("Pound"));
 				if (curr != null) {
 					AppPaths.Settings.Currency = curr;
 					AppPaths.Settings.Save();
@@ -477,7 +477,7 @@ namespace galmeTo {
 		[Export("menuCurrencyDollar:")]
 		void menuCurrencyDollar(NSObject sender) {
 			try {
-				Currency curr = AppPaths.Settings.Currencies.Find(c => c.Name.Equals("USD"));
+				Currency curr = AppPaths.Settings.Currencies.Find(c => c.Name.Equals("Dollar"));
 				if (curr != null) {
 					AppPaths.Settings.Currency = curr;
 					AppPaths.Settings.Save();
@@ -901,7 +901,7 @@ namespace galmeTo {
 			}
 		}
 		
-		public void SetTopBarClubLink (Club club) {
+		public void SetTopBarClubLink (AbstractClub club) {
 			try {
 				WebScriptObject win = webView.WindowScriptObject;
 				if(club == null) {
@@ -919,7 +919,7 @@ namespace galmeTo {
 			}
 		}
 		
-		public void SetTopBarClubColor (Club tmpC) {
+		public void SetTopBarClubColor (AbstractClub tmpC) {
 			try {
 				WebScriptObject win = webView.WindowScriptObject;
 				if (tmpC != null) {

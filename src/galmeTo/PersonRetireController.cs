@@ -7,7 +7,6 @@ using MonoMac.CoreFoundation;
 using MonoMac.Foundation;
 using ZalsaTia;
 using ZalsaTia.GameObjects;
-using ZalsaTia.GameObjects.ClubJobs;
 using FMRTE_MacOS;
 
 namespace galmeTo

@@ -487,16 +487,16 @@ namespace galmeTo
                     // is not a favourite yet, so the click adds it and flips the class.
                     if (btnFavoriteIcon.Class.Equals("favoriteRemove", StringComparison.OrdinalIgnoreCase))
                     {
-                        favManager.AddItem(currentP.ID, "favPlayers", currentP.DisplayedName);
+                        favManager.AddItem(currentP.ID, "P", currentP.DisplayedName);
                         btnFavoriteIcon.Class = "favoriteAdd";
                     }
                     else
                     {
-                        favManager.RemoveItem(currentP.ID, "favPlayers");
+                        favManager.RemoveItem(currentP.ID, "P");
                         btnFavoriteIcon.Class = "favoriteRemove";
                     }
                 };
-                if (favManager.HasItem(currentP.ID, "favPlayers"))
+                if (favManager.HasItem(currentP.ID, "P"))
                 {
                     btnFavoriteIcon.Class = "favoriteAdd";
                 }

@@ -27,6 +27,9 @@ namespace galmeTo
         /// </summary>
         private string subTabSelectedID = string.Empty;
         private bool useDefaultSaveMessage = true;
+        private string detailsTabID = "btnDetailsTab";
+        private string contractTabID = "btnContractTab";
+        private string swapTabPlayerID = "btnSwapTab";
         private HTMLButton btnFavorite = null;
         private HTMLLabel btnFavoriteIcon = null;
         private StaffSwapController swapController = null;
@@ -297,18 +300,18 @@ namespace galmeTo
                     // and the click removes the item.
                     if (btnFavoriteIcon.Class.Equals("imaIcon", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        fm.AddItem(currentS.ID, "Staff", currentS.DisplayedName);
+                        fm.AddItem(currentS.ID, "S", currentS.DisplayedName);
                         btnFavoriteIcon.Class = "imaIconFill";
                     }
                     else
                     {
-                        fm.RemoveItem(currentS.ID, "Staff");
+                        fm.RemoveItem(currentS.ID, "S");
                         btnFavoriteIcon.Class = "imaIcon";
                     }
                 };
                 // The starting class comes from FavoritesManager, so the first click toggles in
                 // the right direction.
-                if (fm.HasItem(currentS.ID, "Staff"))
+                if (fm.HasItem(currentS.ID, "S"))
                 {
                     btnFavoriteIcon.Class = "imaIconFill";
                 }

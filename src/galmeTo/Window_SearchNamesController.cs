@@ -7,12 +7,10 @@ using MonoMac.AppKit;
 
 using System.Data;
 using System.Linq;
-using ZalsaTia.Enums;
 using ZalsaTia.Classes;
 using System.Text.RegularExpressions;
 using ZalsaTia.GameObjects;
 using MonoMac.ObjCRuntime;
-using ZalsaTia.XMLObjects;
 using FMRTE_MacOS;
 namespace galmeTo
 {

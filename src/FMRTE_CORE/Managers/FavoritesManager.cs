@@ -78,7 +78,7 @@ namespace FMRTE_Core.Managers
             this._savegames = new List<FavoritesSaveGame>();
             // Every new instance, including one built by the XML serializer, starts without a
             // listener, so callers must set it again after Load.
-            this.SetUpdateListener(null);
+            this.setParent(null);
         }
 
         internal IWebCallbacks GetUpdateListener()
@@ -86,7 +86,7 @@ namespace FMRTE_Core.Managers
             return this._listener;
         }
 
-        internal void SetUpdateListener(IWebCallbacks listener)
+        internal void setParent(IWebCallbacks listener)
         {
             this._listener = listener;
         }
@@ -165,7 +165,7 @@ namespace FMRTE_Core.Managers
                 {
                     // Call the Deserialize method and cast to the object type.
                     _instance = (FavoritesManager)serializerObj.Deserialize(textReader);
-                    _instance.SetUpdateListener(null);
+                    _instance.setParent(null);
                     textReader.Close();
                 }
 

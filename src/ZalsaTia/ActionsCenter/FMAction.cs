@@ -6,7 +6,6 @@ using System.Reflection;
 using ZalsaTia.GameObjects;
 using FMRTE_MacOS;
 using ZalsaTia;
-using FMRTE_Updater;
 namespace ZalsaTia.ActionsCenter
 {
     /// <summary>
@@ -263,7 +262,7 @@ namespace ZalsaTia.ActionsCenter
         /// Acts on the object at a memory address instead of an id lookup. originType tells what
         /// the address points at when that differs from the destination kind.
         /// </summary>
-        public bool executeActionByMemoryAddress(int address ,DestinationType? originType)
+        public bool executeActionByMemoryAddress(int address ,DestinationType? originType = null)
         {
             return executeByMemoryAddress(address, this._ExtraArg,originType);
         }

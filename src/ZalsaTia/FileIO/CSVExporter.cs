@@ -1,5 +1,5 @@
-using FMRTE.GameClasses;
 using ZalsaTia.GameObjects;
+using ZalsaTia.Scouting;
 using FMRTE_MacOS;
 using System;
 using System.IO;

@@ -4,9 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Foundation;
 using ZalsaTia.Converters;
-using AppKit;
 using ZalsaTia.GameObjects;
 using FMRTE_MacOS;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using AppKit;
 using ZalsaTia.Converters;
 using ZalsaTia.GameObjects;
 using FMRTE_MacOS;

@@ -6,6 +6,8 @@ namespace ZalsaTia.GameObjects
     {
         public Injury(int memoryAddress) : base(memoryAddress) { }
 
+        internal enum TreatmentType { BY_PHYSIO = 1, BY_SPECIALIST = 2, BY_INJECTION = 4, BY_ISOLATION = 8 }
+
         public int ID { get { return ProcessMemory.ReadInt32(MemoryAddress + CodeTables.Threshold); } }
         /// <summary>
         /// The name is recased so only the first letter is capital; e.g. "KNEE LIGAMENTS" becomes

@@ -122,7 +122,7 @@ namespace ZalsaTia.GameObjects
                 return GameObjects.LeagueType.Unknown;
             }
         }
-        public System.Windows.Media.Color BackgroudColor
+        public Color BackgroudColor
         {
             get
             {
@@ -132,7 +132,7 @@ namespace ZalsaTia.GameObjects
                 b = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetE);
                 g = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetE + 1);
                 r = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetE + 2);
-                return System.Windows.Media.Color.FromRgb(r, g, b);
+                return Color.FromRgb(r, g, b);
             }
             set
             {
@@ -147,7 +147,7 @@ namespace ZalsaTia.GameObjects
                 ProcessMemory.WriteByte(value.R, this.MemoryAddress + StandingOffsets.TertiaryOffsetE + 2);
             }
         }
-        public System.Windows.Media.Color ForegroundColor
+        public Color ForegroundColor
         {
             get
             {
@@ -155,7 +155,7 @@ namespace ZalsaTia.GameObjects
                 b = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetD);
                 g = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetD + 1);
                 r = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetD + 2);
-                return System.Windows.Media.Color.FromRgb(r, g, b);
+                return Color.FromRgb(r, g, b);
             }
             set
             {
@@ -169,7 +169,7 @@ namespace ZalsaTia.GameObjects
             }
         }
 
-        public System.Windows.Media.Color TrimColor
+        public Color TrimColor
         {
             get
             {
@@ -177,7 +177,7 @@ namespace ZalsaTia.GameObjects
                 b = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetF);
                 g = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetF + 1);
                 r = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetF + 2);
-                return System.Windows.Media.Color.FromRgb(r, g, b);
+                return Color.FromRgb(r, g, b);
             }
             set
             {
@@ -191,7 +191,7 @@ namespace ZalsaTia.GameObjects
             }
         }
 
-        public System.Windows.Media.Color WinterBallColor
+        public Color WinterBallColor
         {
             get
             {
@@ -199,7 +199,7 @@ namespace ZalsaTia.GameObjects
                 b = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetC);
                 g = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetC + 1);
                 r = ProcessMemory.ReadByte(this.MemoryAddress + StandingOffsets.TertiaryOffsetC + 2);
-                return System.Windows.Media.Color.FromRgb(r, g, b);
+                return Color.FromRgb(r, g, b);
             }
             set
             {

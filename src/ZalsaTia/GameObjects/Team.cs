@@ -1,10 +1,7 @@
 namespace ZalsaTia.GameObjects
 {
     using System.Collections.Generic;
-    using ZalsaTia.Constants;
     using ZalsaTia.Converters;
-    using ZalsaTia.FileHandling;
-    using ZalsaTia.Properties;
 
 
 

@@ -1,4 +1,3 @@
-using ZalsaTia.FM_Managers;
 using ZalsaTia.GameObjects;
 using System;
 

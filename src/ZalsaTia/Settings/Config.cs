@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Xml.Serialization;
 using FMRTE_Core.Managers;
 using ZalsaTia.Converters;
-using ZalsaTia.Helpers;
 using ZalsaTia.Scouting;
 using FMRTE_MacOS;
 
@@ -368,15 +367,15 @@ namespace ZalsaTia.Settings
                     AppPaths.Settings = (Config)serializer.Deserialize(stream);
                     stream.Close();
 
-                    // If the file has no currencies, the built-in three are restored. Euro is the
-                    // base at 1.0, and Pound and Dollar take their rates from CurrencyConverter.
+                    // If the file has no currencies, the built-in three are restored. Pound is the
+                    // base at 1.0, and Euro and Dollar take their rates from CurrencyConverter.
                     // Keep this list the same as the one in Reset, so that the "Pound" fallback in
                     // the Currency getter always finds an entry.
                     if (AppPaths.Settings.currencies == null || AppPaths.Settings.currencies.Count == 0)
                     {
                         AppPaths.Settings.currencies = new List<Currency>();
-                        AppPaths.Settings.currencies.Add(new Currency { Name = "Euro", Value = 1.0, Symbol = "€" });
-                        AppPaths.Settings.currencies.Add(new Currency { Name = "Pound", Value = CurrencyConverter.OnePoundEqlEuro, Symbol = "£" });
+                        AppPaths.Settings.currencies.Add(new Currency { Name = "Euro", Value = CurrencyConverter.OnePoundEqlEuro, Symbol = "€" });
+                        AppPaths.Settings.currencies.Add(new Currency { Name = "Pound", Value = 1.0, Symbol = "£" });
                         AppPaths.Settings.currencies.Add(new Currency { Name = "Dollar", Value = CurrencyConverter.OnePoundEqlDollar, Symbol = "$" });
                     }
                 }
@@ -456,8 +455,8 @@ namespace ZalsaTia.Settings
             // These are the same three currencies as in Load's fallback. The currencyName set
             // below matches the getter's fallback name.
             currencies = new List<Currency>();
-            currencies.Add(new Currency { Name = "Euro", Value = 1.0, Symbol = "€" });
-            currencies.Add(new Currency { Name = "Pound", Value = CurrencyConverter.OnePoundEqlEuro, Symbol = "£" });
+            currencies.Add(new Currency { Name = "Euro", Value = CurrencyConverter.OnePoundEqlEuro, Symbol = "€" });
+            currencies.Add(new Currency { Name = "Pound", Value = 1.0, Symbol = "£" });
             currencies.Add(new Currency { Name = "Dollar", Value = CurrencyConverter.OnePoundEqlDollar, Symbol = "$" });
 
             currencyName = "Pound";

@@ -1,0 +1,7 @@
+public enum ErrorCode
+{
+    GameError,
+    INTERNAL_ERROR,
+    Normal,
+    Unknown
+}

@@ -1,0 +1,7 @@
+namespace FMRTE_Core.Managers
+{
+    internal interface IWebCallbacks
+    {
+        void CustomFavoritesUpdated();
+    }
+}

@@ -1,0 +1,11 @@
+namespace FMRTE_Core.Managers
+{
+    public enum SwapErrorType
+    {
+        CantSwapNationalTeam,
+        CantSwapPlayer,
+        gamersCanOnlyBeManagers,
+        onlyManagersCanBeNationalManagers,
+        sameJobError
+    }
+}

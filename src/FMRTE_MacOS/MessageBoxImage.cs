@@ -1,0 +1,7 @@
+namespace FMRTE_MacOS
+{
+    public enum MessageBoxImage
+    {
+        Error
+    }
+}

@@ -1,0 +1,13 @@
+public enum FilterKind
+{
+    ChangeCity,
+    Default,
+    Extended,
+    ForJsAPIAccess,
+    Linked,
+    Pattern,
+    Person,
+    Persons,
+    Standard,
+    Text
+}

@@ -1,0 +1,10 @@
+public enum GameLoadResult
+{
+    AccessDenied,
+    Attached,
+    AttachedWithGenerator,
+    Attaching,
+    NotRunning,
+    Success,
+    VersionNotReady
+}

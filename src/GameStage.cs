@@ -1,0 +1,12 @@
+public enum GameStage
+{
+    DebugMODE,
+    GameError,
+    Incomplete,
+    InvalidPointers,
+    None,
+    Outdated,
+    RemoteConnection,
+    Success,
+    v20Connection
+}

@@ -1,0 +1,6 @@
+public interface IActivationCallback
+{
+    void LicenseActivated();
+
+    void LicenseNotActivated(string message);
+}

@@ -1,0 +1,4 @@
+internal interface IUpdateCheckListener
+{
+    void UpdateCheckerResponse(bool newVersionAvailable, bool error);
+}

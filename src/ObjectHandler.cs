@@ -1,0 +1,6 @@
+public enum ObjectHandler
+{
+    Bits64,
+    Default,
+    Settings
+}

@@ -1,0 +1,8 @@
+public enum ScanMode2
+{
+    EncEnd,
+    EncQ,
+    EncRef,
+    NEncoded,
+    N_APC1830
+}

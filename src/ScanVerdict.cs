@@ -1,0 +1,6 @@
+public enum ScanVerdict
+{
+    Match,
+    Mismatch,
+    Skip
+}

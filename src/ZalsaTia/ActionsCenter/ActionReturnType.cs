@@ -1,0 +1,9 @@
+namespace ZalsaTia.ActionsCenter
+{
+    public enum ActionReturnType
+    {
+        ActionExecuted,
+        ActionFailed,
+        ActionFailedReadOnly
+    }
+}

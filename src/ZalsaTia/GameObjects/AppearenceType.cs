@@ -1,0 +1,11 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum AppearenceType
+    {
+        AfterLeagueAppearences,
+        International,
+        MinimumLeagueGoals,
+        PerLeagueAppearence,
+        Unknown
+    }
+}

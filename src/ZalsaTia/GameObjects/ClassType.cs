@@ -1,0 +1,10 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum ClassType
+    {
+        AffiliatedClubContract,
+        LoanContract,
+        NormalContract,
+        Unknown
+    }
+}

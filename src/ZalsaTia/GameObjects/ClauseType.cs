@@ -1,0 +1,11 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum ClauseType
+    {
+        AppearenceMoney,
+        PlayerBuyBack,
+        SellOnClause,
+        TribunalCase,
+        Unknown
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum ClubStatus
+    {
+        Professional,
+        SemiProfessional,
+        Amateur
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum ContractType
+    {
+        FirstTeamRegular,
+        HomeGrown,
+        NonContract,
+        NonContractAway,
+        Reserve
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum CountryEUMember
+    {
+        No,
+        Yes
+    }
+}

@@ -1,0 +1,18 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum EnumPlayerGeneralPositions
+    {
+        GK,
+        SW,
+        CB,
+        FB,
+        WB,
+        DM,
+        M,
+        AM,
+        WG,
+        FS,
+        TS,
+        WM
+    }
+}

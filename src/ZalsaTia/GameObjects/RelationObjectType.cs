@@ -1,0 +1,12 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum RelationObjectType
+    {
+        Club,
+        ClubV2,
+        Country,
+        Other,
+        Person,
+        Team
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum RelationType2
+    {
+        EligibleForNation,
+        Legend,
+        Other
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum ScoutingReport
+    {
+        Experienced = 2
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum Seriousness
+    {
+    }
+}

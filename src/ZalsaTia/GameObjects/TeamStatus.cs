@@ -1,0 +1,14 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum TeamStatus
+    {
+        Null,
+        Indispensable,
+        FirstTeam,
+        SquadRotation,
+        Backup,
+        HotProspect,
+        DecentYoung,
+        NotNeeded
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZalsaTia.GameObjects
+{
+    public enum TransfStatus
+    {
+        TransNone = 0,
+        TransListed = 1,
+        TransByRequ = 2,
+        Loan = 4
+    }
+}

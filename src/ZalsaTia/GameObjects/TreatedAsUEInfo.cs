@@ -1,0 +1,9 @@
+namespace ZalsaTia.GameObjects
+{
+    internal class TreatedAsUEInfo : BaseObject
+    {
+        public TreatedAsUEInfo(int memoryAddress) : base(memoryAddress)
+        {
+        }
+    }
+}

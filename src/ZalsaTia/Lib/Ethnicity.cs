@@ -1,0 +1,6 @@
+namespace ZalsaTia.Lib
+{
+    public enum Ethnicity
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalsaTia.Settings
+{
+    public enum EnumDistance
+    {
+        Meters
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalsaTia.Settings
+{
+    public enum EnumWages
+    {
+        Weekly,
+        Monthly,
+        Yearly
+    }
+}

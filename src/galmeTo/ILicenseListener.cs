@@ -1,0 +1,6 @@
+namespace galmeTo
+{
+    interface ILicenseListener
+    {
+    }
+}

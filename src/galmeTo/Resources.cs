@@ -1,0 +1,7 @@
+namespace galmeTo
+{
+    internal static class Resources
+    {
+        internal const string ErrorTitle = "Error: ";
+    }
+}

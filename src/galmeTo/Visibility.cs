@@ -1,0 +1,9 @@
+namespace galmeTo
+{
+    internal enum Visibility
+    {
+        Visible,
+        Hidden,
+        Collapsed
+    }
+}
