@@ -6,20 +6,10 @@ using Xunit;
 using ZalsaTia.GameObjects;
 using ZalsaTia.ProcessFunctions;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace galmeTo.Tests
 {
     public class LoadChainTests
     {
-        static LoadChainTests()
-        {
-            string home = Path.Combine(Path.GetTempPath(), "galmeTo-chain-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("HOME", home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-        }
-
         private static string Save(GameImage image)
         {
             string path = Path.GetTempFileName();
@@ -110,6 +100,7 @@ namespace galmeTo.Tests
             Assert.Equal(new[] { "Nation" }, DataLoader.Nations.Select(n => n.Name));
             Assert.Equal(new[] { "Club A", "Club B" }, DataLoader.Clubs.Select(c => c.Name));
             Assert.Equal(new[] { "Ann One", "Bob Two" }, DataLoader.Players.Select(p => p.DisplayedName));
+            Assert.Equal(GameStage.Incomplete, DataLoader.loadState);
         }
     }
 }
