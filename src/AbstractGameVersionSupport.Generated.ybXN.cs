@@ -236,7 +236,7 @@ internal sealed class SquadScanner : GameContext
             CurrentCounter = 0;
             SetFlags(2);
 
-            // IsDateValid reads through LinkSlot12 and IsLoaded reads at SeventhCounter, so both
+            // HasValidBuildDate reads through LinkSlot12 and HasLoadedPlayers reads at SeventhCounter, so both
             // checks depend on these two values.
             LinkSlot12.RelativeOffset = 37861024;
             SeventhCounter = 37860948;

@@ -266,7 +266,7 @@ internal sealed class EarlyVersionHandler : GameContext
             CurrentCounter = 0;
             SetFlags(2);
 
-            // IsAddressPresent reads the int at this offset, and IsBuildDateValid reads the date
+            // HasLoadedPlayers reads the int at this offset, and HasValidBuildDate reads the date
             // 76 bytes past it.
             SeventhCounter = 50903792;
             // 50903792 + 76 = 50903868.

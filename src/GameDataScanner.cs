@@ -122,7 +122,7 @@ internal sealed class GameDataScanner : GameContext
             CurrentCounter = 0;
             SetFlags(2);
             SeventhCounter = 50719472;
-            // The save date sits 76 bytes past the count that HasLoadedData reads: 50719472 + 76 =
+            // The save date sits 76 bytes past the count that HasLoadedPlayers reads: 50719472 + 76 =
             // 50719548. Both are taken from the process base address.
             LinkSlot12.RelativeOffset = SeventhCounter + 76;
             LinkSlot11.RelativeOffset = 39953736;

@@ -77,7 +77,7 @@ internal sealed class GameSession2
         try
         {
             GameContext a = GetInstance().GetSource();
-            // This is the value HasValidAddress checks; any failure returns -1.
+            // This is the value HasLoadedPlayers checks; any failure returns -1.
             return ProcessMemory.ReadInt32(ProcessMemory.CurrentProcess.BaseAddress + a.GetProcessor().SeventhCounter);
         }
         catch

@@ -134,8 +134,8 @@ internal sealed class GameStateProbe : GameContext
 			CurrentCounter = 0;
 			SetFlags(2);
 			SeventhCounter = 50907920;
-			// The date read by HasValidBirthDate sits 76 bytes past the Int32 read by
-			// HasPositiveCount: 50907920 + 76 = 50907996.
+			// The date read by HasValidBuildDate sits 76 bytes past the Int32 read by
+			// HasLoadedPlayers: 50907920 + 76 = 50907996.
 			LinkSlot12.RelativeOffset = SeventhCounter + 76;
 			LinkSlot17.RelativeOffset = 50915520;
 			LinkSlot17.UseBaseAddress = true;

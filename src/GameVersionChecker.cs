@@ -11,7 +11,7 @@ internal sealed class GameVersionChecker : global::GameContext {
     public GameVersionChecker() {
         this.SetGameConfig(new global::GameVersionChecker.MemoryScanner());
         this.SetSupportedVersions(new global::System.Collections.Generic.List<string>());
-        // Only one version string is accepted, and IsVersionSupported compares against it with
+        // Only one version string is accepted, and MatchVersion compares against it with
         // invariant culture, case-sensitively.
         this.GetVersionNames().Add(global::StringResolver.ResolveString(982724697));
     }

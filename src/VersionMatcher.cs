@@ -4,7 +4,7 @@ using System;using System.Collections;using System.Collections.Generic;using Sys
 /// holding that build's memory layout.
 /// </summary>
 class VersionMatcher:GameContext{List<string>allowedVersions;bool versionMatched;string versionLabel;MessageProcessor dataLoader;public VersionMatcher(){
-// The loader is created here, so GetProcessor() is set before HasValidBuildDate or IsCounterPresent
+// The loader is created here, so GetProcessor() is set before HasValidBuildDate or HasLoadedPlayers
 // read through it. The accepted-version list starts with a single entry.
 SetDataLoader(new GameDataLoader());SetAllowedVersions(new List<string>());GetVersionNames().Add(StringResolver.ResolveString(982716328));}public override List<string>GetVersionNames(){return allowedVersions;}public void
 SetAllowedVersions(List<string>a){allowedVersions=a;}public bool IsExperimental(){return false;}public bool VersionMatched(){return versionMatched;}public

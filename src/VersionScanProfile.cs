@@ -18,7 +18,7 @@ internal sealed class VersionScanProfile : GameContext
 
 	public VersionScanProfile()
 	{
-		// Offsets must exist before IsDateValid or HasActiveSave run, because both dereference it.
+		// Offsets must exist before HasValidBuildDate or HasLoadedPlayers run, because both dereference it.
 		SetOffsets(new OffsetTable());
 		SetSupportedVersions(new List<string>());
 		// Only one version string is registered, so strict matching accepts just that string,

@@ -248,7 +248,7 @@ internal sealed class VersionValidator : GameContext
       this.SetFlags(2);
       this.SeventhCounter = 50654544;
       // This must follow the SeventhCounter assignment: 50654544 + 76 = 50654620, which is where
-      // IsBuildDateValid reads.
+      // HasValidBuildDate reads.
       this.LinkSlot12.RelativeOffset = this.SeventhCounter + 76;
       this.LinkSlot11.RelativeOffset = 39953736;
       this.LinkSlot15.RelativeOffset = 50653064;

@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using MonoMac.Foundation;
 
 namespace MonoMac.AppKit
@@ -15,7 +17,8 @@ namespace MonoMac.AppKit
         public static NSApplication SharedApplication { get; } = new NSApplication();
 
         public static void Init() { }
-        public static void Main(string[] args) { Driver.Main(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Main(string[] args) { Driver.Main(Assembly.GetCallingAssembly()); }
 
         public int RunModalForWindow(NSWindow window) { return Driver.RunModal(window); }
         public void StopModal() { Driver.StopModal(-1000); }

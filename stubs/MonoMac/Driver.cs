@@ -45,13 +45,14 @@ namespace MonoMac
 
         internal static void Print(string text) { Console.Out.WriteLine(text); }
 
-        internal static void Main()
+        /// <summary>Runs the program whose assembly calls NSApplication.Main, also when a test host is the entry assembly.</summary>
+        internal static void Main(Assembly program)
         {
             mainThread = Thread.CurrentThread;
             queue = new BlockingCollection<object>();
             ended = false;
             new Thread(ReadInput) { IsBackground = true }.Start();
-            Type type = Assembly.GetEntryAssembly().GetTypes().First(t => Registered(t) == "AppDelegate");
+            Type type = program.GetTypes().First(t => Registered(t) == "AppDelegate");
             app = (NSApplicationDelegate)Create(type);
             LoadNib(app);
             app.FinishedLaunching(null);
