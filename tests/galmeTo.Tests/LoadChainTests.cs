@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using StandInGame;
 using Xunit;
 using ZalsaTia.GameObjects;
 using ZalsaTia.ProcessFunctions;

@@ -551,7 +551,7 @@ namespace ZalsaTia.Freezer
                         if (PropInf != null && att != null)
                         {
                             sbyte val;
-                            if (sbyte.TryParse(attr.Value, out val))
+                            if (sbyte.TryParse(attr.Value, out val) && PropInf.PropertyType.GetProperty(elem.Name).PropertyType == typeof(sbyte))
                             {
                                 PropInf.PropertyType.GetProperty(elem.Name).SetValue(att, val, null);
                             }
@@ -807,12 +807,11 @@ namespace ZalsaTia.Freezer
                                 // -128..127, such as "150", fails to parse and leaves the live
                                 // value untouched.
                                 sbyte val;
-                                if (sbyte.TryParse(attr.Value, out val))
+                                if (sbyte.TryParse(attr.Value, out val) && PropInf.PropertyType.GetProperty(elem.Name).PropertyType == typeof(sbyte))
                                 {
-                                    // The unboxing cast requires the property to be sbyte. Any
-                                    // other type throws, and that ends the restore of this player
-                                    // in loadPlayerByStream's catch, so later sections are not
-                                    // written.
+                                    // Only sbyte properties are restored. The section's other
+                                    // cells, such as ID (-1), are skipped rather than ending the
+                                    // restore of this player in loadPlayerByStream's catch.
                                     sbyte storedAtt = (sbyte)PropInf.PropertyType.GetProperty(elem.Name).GetValue(att, null);
                                     if (freezeMode_AlowsPlayerGrow)
                                     {

@@ -115,7 +115,7 @@ namespace FMRTE_GUI.Core.Exporters
                 var name = c.DisplayedName;
                 // The path passed is a prefix ending in "_", and ExportToCSV builds the file names
                 // from it. For example, folder "C:\out" and name "Smith" give "C:\out\Smith_".
-                c.ExportToCSV(folderPath + "\\" + name + "_", out exp);
+                c.ExportToCSV(folderPath + System.IO.Path.DirectorySeparatorChar + name + "_", out exp);
                 // Cancellation is checked only after a player's export, so the player in progress
                 // when CancelAsync is called is still written. Current is not advanced for that
                 // player.

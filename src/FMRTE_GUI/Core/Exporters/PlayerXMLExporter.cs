@@ -116,7 +116,7 @@ namespace FMRTE_GUI.Core.Exporters
                 // Builds the full file name from the player's displayed name. For example, folder
                 // "C:\out" and name "Smith" give "C:\out\Smith_XML.xml", so two players with the
                 // same name write the same file.
-                c.ExportToXML(folderPath + "\\" + name + "_XML.xml", out exp);
+                c.ExportToXML(folderPath + System.IO.Path.DirectorySeparatorChar + name + "_XML.xml", out exp);
                 // Cancellation is checked only after a player's export, so the player in progress
                 // when CancelAsync is called is still written. Current is not advanced for that
                 // player.

@@ -1,31 +1,37 @@
+// Stand-in game: lays out the memory image the stand-in game process (game.c) holds.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using ZalsaTia.Converters;
 using ZalsaTia.GameObjects;
 
-namespace galmeTo.Tests
+namespace StandInGame
 {
     /// <summary>
     /// Lays out a game memory image (file offset = address) with the editor's own offset tables,
-    /// those VersionProfile puts in force: globals, continents, nations, clubs, teams, players,
-    /// staff. Objects of a kind added one after another lie back to back, one stride apart, as the
+    /// those in force once GameLocator.Attach has made each profile up to VersionProfile: globals,
+    /// continents, nations, clubs, teams, players, staff. Objects of a kind added one after another lie back to back, one stride apart, as the
     /// scanner expects them. Each scanned object gets a key (five dwords key..key+16), an ID, -1, 0.
     /// </summary>
     internal sealed class GameImage
     {
         private readonly Dictionary<int, byte[]> pages = new Dictionary<int, byte[]>();
         private readonly MessageProcessor tables;
+        private readonly int baseAddress;
         private int next;
         private int heap;
 
-        /// <summary>Objects are laid out from start, their names, lists and records from heap.</summary>
-        public GameImage(int start, int heap)
+        /// <summary>Objects are laid out from start, their names, lists and records from heap; the globals from baseAddress.</summary>
+        public GameImage(int start, int heap, int baseAddress = 0)
         {
+            foreach (Type profile in typeof(GameContext).Assembly.GetTypes().Where(t => typeof(GameContext).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(PlayerGeneratorBase)).TakeWhile(t => t != typeof(VersionProfile)))
+                Activator.CreateInstance(profile);
             tables = new VersionProfile().GetProcessor();
             next = start;
             this.heap = heap;
+            this.baseAddress = baseAddress;
         }
 
         private int Alloc(int size)
@@ -108,11 +114,11 @@ namespace galmeTo.Tests
             Int32(address + 28, 0);
         }
 
-        /// <summary>Player count and game date at the profile's globals (base address 0).</summary>
+        /// <summary>Player count and game date at the profile's globals.</summary>
         public void Globals(int players, DateTime gameDate)
         {
-            Int32(tables.SeventhCounter, players);
-            Date(tables.LinkSlot12.RelativeOffset, gameDate);
+            Int32(baseAddress + tables.SeventhCounter, players);
+            Date(baseAddress + tables.LinkSlot12.RelativeOffset, gameDate);
         }
 
         public int Continent(int key, int id, string name)
@@ -180,6 +186,15 @@ namespace galmeTo.Tests
             return s;
         }
 
+        /// <summary>Gives a staff a scout's contract at team.</summary>
+        public void Scout(int staff, int team)
+        {
+            int contract = Data(TimingOffsets.TimeM + 1);
+            Int32(contract + TimingOffsets.TimeB, team);
+            Bytes(contract + TimingOffsets.TimeM, new[] { (byte)JobType.Scout });
+            Vector(staff + VersionOffsets.historyOffset, contract);
+        }
+
         private void Person(Person view, int key, int id, string first, string last, DateTime born, int nation)
         {
             int person = view.PersonMemoryAddress;
@@ -220,6 +235,20 @@ namespace galmeTo.Tests
                 {
                     file.Seek((long)page.Key << 12, SeekOrigin.Begin);
                     file.Write(page.Value, 0, 4096);
+                }
+            }
+        }
+
+        /// <summary>Writes the image in the stand-in game's records: [uint64 address][uint32 length][bytes].</summary>
+        public void SaveRecords(string path)
+        {
+            using (var file = new BinaryWriter(File.Create(path)))
+            {
+                foreach (var page in pages)
+                {
+                    file.Write((ulong)page.Key << 12);
+                    file.Write(4096u);
+                    file.Write(page.Value);
                 }
             }
         }
