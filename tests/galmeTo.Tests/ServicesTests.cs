@@ -52,7 +52,7 @@ namespace galmeTo.Tests
             public void UpdateCheckerResponse(bool newVersionAvailable, bool error) { NewVersion = newVersionAvailable; Error = error; }
         }
 
-        private static string UseTempAppSupport()
+        private static void UseTempAppSupport()
         {
             string home = Path.Combine(Path.GetTempPath(), "galmeTo-services-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
@@ -60,7 +60,6 @@ namespace galmeTo.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             AppPaths.Settings = new Config();
             AppPaths.Settings.Reset();
-            return home;
         }
 
         private static void Put(int address, int value) => Marshal.WriteInt32((IntPtr)address, value);
