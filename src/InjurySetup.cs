@@ -32,60 +32,40 @@ internal static class InjurySetup
     internal static int TacticalFamiliarityOffset = -1;
     internal static void LoadLayoutFour()
     {
-        NationOffset = 420;
-        TeamOffset = 424;
-        ContractOffset = 428;
-        AgeOffset = 429;
-        StatOffset = 430;
-        ValueOffset = 431;
-        RatingOffset = 432;
-        WageOffset = 434;
-        PositionOffset = 435;
-        GainNationalityTypeOffset = 436;
-        FaPatienceOffset = 437;
-        YouthRatingOffset = 438;
-        ForeignManagerLikelihoodOffset = 439;
-        FaFinancialPowerOffset = 440;
-        YearAffiliatedFIFAOffset = 442;
-        YearAffiliatedToFederationOffset = 444;
-        YearAssociationFormedOffset = 446;
-        RootOffset = 448;
-        AgreementsOffset = 460;
-        TreatedAsUEOffset = 472;
-        EuroCoefficientsOffset = 484;
-        NationTransferPreferencesOffset = 496;
-        ContinentTransferPreferencesOffset = 508;
-        RegionTransferPreferencesOffset = 520;
-        TaxRulesOffset = 532;
-        TacticalFamiliarityOffset = 262;
+        LoadLayout(420, 262);
     }
     internal static void LoadLayoutFive()
     {
-        NationOffset = 360;
-        TeamOffset = 364;
-        ContractOffset = 368;
-        AgeOffset = 369;
-        StatOffset = 370;
-        ValueOffset = 371;
-        RatingOffset = 372;
-        WageOffset = 374;
-        PositionOffset = 375;
-        GainNationalityTypeOffset = 376;
-        FaPatienceOffset = 377;
-        YouthRatingOffset = 378;
-        ForeignManagerLikelihoodOffset = 379;
-        FaFinancialPowerOffset = 380;
-        YearAffiliatedFIFAOffset = 382;
-        YearAffiliatedToFederationOffset = 384;
-        YearAssociationFormedOffset = 386;
-        RootOffset = 388;
-        AgreementsOffset = 400;
-        TreatedAsUEOffset = 412;
-        EuroCoefficientsOffset = 424;
-        NationTransferPreferencesOffset = 436;
-        ContinentTransferPreferencesOffset = 448;
-        RegionTransferPreferencesOffset = 460;
-        TaxRulesOffset = 472;
-        TacticalFamiliarityOffset = 236;
+        LoadLayout(360, 236);
+    }
+    /// <summary>The two layouts differ only in where the nation block starts and in the team's tactical familiarity.</summary>
+    private static void LoadLayout(int start, int tacticalFamiliarity)
+    {
+        NationOffset = start;
+        TeamOffset = start + 4;
+        ContractOffset = start + 8;
+        AgeOffset = start + 9;
+        StatOffset = start + 10;
+        ValueOffset = start + 11;
+        RatingOffset = start + 12;
+        WageOffset = start + 14;
+        PositionOffset = start + 15;
+        GainNationalityTypeOffset = start + 16;
+        FaPatienceOffset = start + 17;
+        YouthRatingOffset = start + 18;
+        ForeignManagerLikelihoodOffset = start + 19;
+        FaFinancialPowerOffset = start + 20;
+        YearAffiliatedFIFAOffset = start + 22;
+        YearAffiliatedToFederationOffset = start + 24;
+        YearAssociationFormedOffset = start + 26;
+        RootOffset = start + 28;
+        AgreementsOffset = start + 40;
+        TreatedAsUEOffset = start + 52;
+        EuroCoefficientsOffset = start + 64;
+        NationTransferPreferencesOffset = start + 76;
+        ContinentTransferPreferencesOffset = start + 88;
+        RegionTransferPreferencesOffset = start + 100;
+        TaxRulesOffset = start + 112;
+        TacticalFamiliarityOffset = tacticalFamiliarity;
     }
 }
