@@ -11,10 +11,7 @@ namespace galmeTo.Tests
     {
         static CoreTests()
         {
-            string home = Path.Combine(Path.GetTempPath(), "galmeTo-core-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("HOME", home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            TestSetup.UseTempHome();
         }
 
         private sealed class AcceptingWindow : ActivationWindow

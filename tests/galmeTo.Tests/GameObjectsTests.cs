@@ -14,16 +14,6 @@ namespace galmeTo.Tests
     {
         private const int PlayerAt = 0x1000, AttributesAt = 0x3000, NameAt = 0x4000, TextAt = 0x4100;
 
-        private static void UseTempAppSupport()
-        {
-            string home = Path.Combine(Path.GetTempPath(), "galmeTo-objects-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("HOME", home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            AppPaths.Settings = new Config();
-            AppPaths.Settings.Reset();
-        }
-
         private static string SettingsFile => Path.Combine(AppPaths.EnsureAppSupportFolder(), StringResolver.ResolveString(982712350));
 
         private static void Put(byte[] image, int address, int value) => BitConverter.GetBytes(value).CopyTo(image, address);
@@ -61,7 +51,7 @@ namespace galmeTo.Tests
         [Fact]
         public void PlayerFieldsAreReadFromDumpAtTableOffsets()
         {
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             Player player = PlayerFromDump("Ana", new DateTime(1994, 3, 2), 17);
             Assert.Equal("Ana", player.FirstName);
             Assert.Equal(new DateTime(1994, 3, 2), player.Born);
@@ -73,7 +63,7 @@ namespace galmeTo.Tests
         [Fact]
         public void RatingForPositionComesFromBundledScoutWeights()
         {
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             PlayerStatic p = new PlayerStatic(PlayerFromDump("Ana", new DateTime(1994, 3, 2), 20));
             Scout.InitScout();
             // FS weights sum to 740, Finishing weighs 100; every other attribute reads 1.
@@ -83,7 +73,7 @@ namespace galmeTo.Tests
         [Fact]
         public void SettingsAreSavedLoadedAndResetOnABrokenFile()
         {
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             AppPaths.Settings.Wages = EnumWages.Monthly;
             AppPaths.Settings.Currency = AppPaths.Settings.Currencies.Find(c => c.Name == "Dollar");
             AppPaths.Settings.Save();
@@ -102,7 +92,7 @@ namespace galmeTo.Tests
         [Fact]
         public void CurrencyAndAttributeConversionsGoBothWays()
         {
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             Assert.Equal(1000, CurrencyConverter.ConvertToUsedCurrency(1000));
             AppPaths.Settings.Currency = AppPaths.Settings.Currencies.Find(c => c.Name == "Euro");
             AppPaths.Settings.Wages = EnumWages.Monthly;
@@ -116,7 +106,7 @@ namespace galmeTo.Tests
         [Fact]
         public void WonderKidGeneratorLoadsBundledSettingsAndRollsWithinRange()
         {
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             WonderKidGenerator.Initialize();
             Assert.NotEmpty(WonderKidGenerator.KeyAttributesByPosition[EnumPlayerGeneralPositions.FS]);
             Assert.True(File.Exists(Path.Combine(AppPaths.EnsureAppSupportFolder(), "HandbookRTE", "wonderKidSettings.xml")));

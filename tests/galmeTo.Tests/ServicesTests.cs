@@ -52,22 +52,12 @@ namespace galmeTo.Tests
             public void UpdateCheckerResponse(bool newVersionAvailable, bool error) { NewVersion = newVersionAvailable; Error = error; }
         }
 
-        private static void UseTempAppSupport()
-        {
-            string home = Path.Combine(Path.GetTempPath(), "galmeTo-services-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("HOME", home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            AppPaths.Settings = new Config();
-            AppPaths.Settings.Reset();
-        }
-
         private static void Put(int address, int value) => Marshal.WriteInt32((IntPtr)address, value);
 
         private static Player LivePlayer(string name)
         {
             Assert.Equal((IntPtr)Region, Mapped);
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             Marshal.Copy(new byte[RegionSize], 0, (IntPtr)Region, RegionSize);
             VersionProfile profile = new VersionProfile();
             MessageProcessor processor = profile.GetProcessor();
@@ -202,7 +192,7 @@ namespace galmeTo.Tests
         [Fact]
         public void UpdateAnswerIsComparedWithRunningVersion()
         {
-            UseTempAppSupport();
+            TestSetup.UseTempAppSupport();
             Version running = typeof(UpdateChecker).Assembly.GetName().Version;
             string reply = Path.GetFullPath(StringResolver.ResolveString(982736168));
             UpdateAnswer answer = new UpdateAnswer();

@@ -24,10 +24,24 @@ namespace galmeTo.Tests
         internal static void Run()
         {
             Environment.SetEnvironmentVariable("GALMETO_STRINGS", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "strings.txt"));
+            UseTempHome();
+        }
+
+        /// <summary>A fresh, empty home folder: the app-support folder under it starts empty.</summary>
+        internal static void UseTempHome()
+        {
             string home = Path.Combine(Path.GetTempPath(), "galmeTo-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("HOME", home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+        }
+
+        /// <summary>A fresh home folder and the default settings.</summary>
+        internal static void UseTempAppSupport()
+        {
+            UseTempHome();
+            AppPaths.Settings = new ZalsaTia.Settings.Config();
+            AppPaths.Settings.Reset();
         }
     }
 }
